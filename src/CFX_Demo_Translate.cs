@@ -1,0 +1,26 @@
+/*
+ * At start, gives a random local rotation on the axes that rotation leaves nonzero (0 to 360 times
+ * rotation). It then moves along axis in local space at speed per second, so the heading is
+ * random.
+ */
+using UnityEngine;
+
+public class CFX_Demo_Translate : MonoBehaviour {
+
+public Vector3 rotation = Vector3.forward;
+public bool gravity;
+public float speed = 30f;
+public Vector3 axis = Vector3.forward;
+private Vector3 dir;
+
+void Start() {
+	dir = new Vector3(Random.Range(0f, 360f), Random.Range(0f, 360f), Random.Range(0f, 360f));
+	dir.Scale(rotation);
+	transform.localEulerAngles = dir;
+}
+	
+void Update () {
+	transform.Translate(axis * speed * Time.deltaTime, Space.Self);
+}
+	
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class ChangeCharacter : MonoBehaviour
+{
+	private void Start()
+	{
+	}
+
+	private void Update()
+	{
+	}
+}

@@ -1,0 +1,17 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class GetThisName : MonoBehaviour
+{
+    public string ThisName = "aaaaaaaaaa";
+
+    private void Start()
+    {
+
+    }
+
+    private void Update()
+    {
+     
+    }
+}

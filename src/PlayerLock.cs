@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class PlayerLock : MonoBehaviour
+{
+    public bool isLock = true;
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class PriceHandler : MonoBehaviour {
+
+    public int CurrentCharPrice=200;
+
+}

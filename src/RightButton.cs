@@ -1,0 +1,29 @@
+/*
+ * Once IXMEDEXFirstGame is saved as nonzero, a click steps IXMEDEXGlobal up and briefly flashes the
+ * sprite.
+ */
+using UnityEngine;
+using System.Collections;
+
+public class RightButton : MonoBehaviour
+{
+	public Color Clr;
+	public Color Clrnrml;
+
+	void OnMouseDown()
+	{
+		if(PlayerPrefs.GetInt("IXMEDEXFirstGame", 0) != 0)
+		{
+			Camera.main.GetComponent<IXMEDEXGlobal>().RightButtonPlus();
+			StartCoroutine("clignote");
+		}
+	}
+	
+	IEnumerator clignote()
+	{
+		GetComponent<SpriteRenderer>().color = Clr;
+		// The wait uses real time, so the flash still ends when timeScale is zero.
+		yield return new WaitForSecondsRealtime(0.1f);
+		GetComponent<SpriteRenderer>().color = Clrnrml;
+	}
+}

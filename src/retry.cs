@@ -1,0 +1,10 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class retry : MonoBehaviour {
+  
+    public void retryy()
+    {
+        SceneManager.LoadScene("LXZZ");
+    }
+}
