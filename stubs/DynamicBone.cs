@@ -1,0 +1,15 @@
+// Stand-in for the base class of the Dynamic Bone asset's colliders, with what
+// DynamicBonePlaneCollider uses: the axis and bound it works on, its centre, and Collide.
+using UnityEngine;
+
+public abstract class DynamicBoneColliderBase : MonoBehaviour
+{
+    public enum Direction { X, Y, Z }
+    public enum Bound { Outside, Inside }
+
+    public Direction m_Direction = Direction.Y;
+    public Vector3 m_Center = Vector3.zero;
+    public Bound m_Bound = Bound.Outside;
+
+    public abstract void Collide(ref Vector3 particlePosition, float particleRadius);
+}
