@@ -298,11 +298,11 @@ namespace UnityEngine
             try
             {
                 copy = CopyTree(source, map);
-                copy.name = source.name + "(Clone)";
-                if (parent != null) copy.transform.SetParent(parent, false);
-                if (position.HasValue) { copy.transform.position = position.Value; copy.transform.rotation = rotation.Value; }
                 foreach (var pair in map.ToList())
                     if (pair.Key is Component from) CopyFields(from, (Component)pair.Value, map);
+                copy.name = source.name + "(Clone)";
+                if (parent != null) copy.transform.SetParent(parent, worldStays && !position.HasValue);
+                if (position.HasValue) { copy.transform.position = position.Value; copy.transform.rotation = rotation.Value; }
             }
             finally { deferWake--; }
             if (deferWake == 0 && copy.activeInHierarchy)
