@@ -28,7 +28,7 @@ public class JYPlayerController : MonoBehaviour {
 
 		JointMotor2D motorlower = LowerLegJoint.motor;
 		motorlower.motorSpeed = -100f;
-		LowerLegJoint.motor=motorUpper;
+		LowerLegJoint.motor=motorlower;
 
 		//Set the angle for kicking hip
 		JointAngleLimits2D JointLimitUpperLeg=UpperLegJoint.limits;
@@ -55,7 +55,7 @@ public class JYPlayerController : MonoBehaviour {
 		motorUpper.motorSpeed = -5f;
 		UpperLegJoint.motor = motorUpper;
 		motorlower.motorSpeed = -5f;
-		LowerLegJoint.motor = motorUpper;
+		LowerLegJoint.motor = motorlower;
 
         //Reset the motor angle
 		JointLimitUpperLeg.max = 0f;

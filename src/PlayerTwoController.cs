@@ -39,7 +39,7 @@ public class PlayerTwoController : MonoBehaviour {
 
         JointMotor2D motorlower = LowerLegJoint.motor;
         motorlower.motorSpeed = -100f;
-        LowerLegJoint.motor = motorUpper;
+        LowerLegJoint.motor = motorlower;
 
         //Set the angle for kicking hip
         JointAngleLimits2D JointLimitUpperLeg = UpperLegJoint.limits;
@@ -66,7 +66,7 @@ public class PlayerTwoController : MonoBehaviour {
         motorUpper.motorSpeed = -5f;
         UpperLegJoint.motor = motorUpper;
         motorlower.motorSpeed = -5f;
-        LowerLegJoint.motor = motorUpper;
+        LowerLegJoint.motor = motorlower;
 
         //Reset the motor angle
         JointLimitUpperLeg.max = 0f;
