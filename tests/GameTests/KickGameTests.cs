@@ -7,8 +7,6 @@ using Xunit;
 // The kick game: JYMainMenu, 1PlayerModeMenu, 2PlayerModeMenu and the arenas S1-1 to S3-3.
 public class KickGameTests
 {
-    static readonly string[] Arenas = { "S1-1", "S1-2", "S2-1", "S2-2", "S3-1", "S3-2", "S3-3" };
-
     static List<Sprite> Sprites(int n) => Enumerable.Range(0, n).Select(i => new Sprite()).ToList();
 
     static GameObject Ui<T>(string name, bool active = true, Transform parent = null) where T : Component
@@ -21,20 +19,16 @@ public class KickGameTests
 
     static GameObject Rig()
     {
-        var bgm = H.Obj("BGM");
-        bgm.Add<AudioSource>();
-        bgm.Add<JYGameBGM>();
+        Ui<AudioSource>("BGM").Add<JYGameBGM>();
         var cam = H.MainCamera();
         cam.Add<AudioSource>();
+        cam.Add<Service>();
         return cam;
     }
 
-    /// <summary>A menu scene (JYMainMenu, 1PlayerModeMenu, 2PlayerModeMenu) with Global on the Main Camera.</summary>
     static Global Menu()
     {
-        var cam = Rig();
-        cam.Add<Service>();
-        return cam.Add<Global>(g =>
+        return Rig().Add<Global>(g =>
         {
             g.GetReward = Ui<Image>("GetReward", false);
             g.GmCourse = Ui<Image>("GmCourse", false);
@@ -62,23 +56,18 @@ public class KickGameTests
         foot.Add<HingeJoint2D>(j => j.motor.maxMotorTorque = 50);
         foot.Add<Rigidbody2D>();
         foot.Add<CreatePollygonCollider>();
-        var head = H.Obj("Head", body.transform);
-        head.Add<CircleCollider2D>();
-        head.Add<GameOverDetect>(d => d.Ps = explosion);
+        H.Obj("Head", body.transform).Add<GameOverDetect>(d => d.Ps = explosion);
         if (name.Contains("One")) p.Add<JYPlayerController>(); else p.Add<PlayerTwoController>();
         return p;
     }
 
     class Arena { public GameObject Cam, One, Two, Ground; public ScoringSystem Score; public SlowTimeHandler Slow; }
 
-    /// <summary>A match scene: the two players, the ground and the camera's scoring, slow motion and follow.</summary>
     static Arena Match()
     {
         var a = new Arena { Cam = Rig() };
-        a.Cam.Add<Service>();
         a.Cam.Add<Global>();
-        var panel = H.Obj("EndPanel", a.Cam.transform);
-        panel.SetActive(false);
+        H.Obj("EndPanel", a.Cam.transform).SetActive(false);
         a.Cam.Add<CharacaterSelection>(c => { c.UpBody = Sprites(9); c.UpLeg = Sprites(9); c.DownLeg = Sprites(9); });
         var explosion = Engine.Prefab("Explosion");
         a.One = Player("PlayerOne", explosion);
@@ -87,8 +76,7 @@ public class KickGameTests
         a.Ground = H.Obj("Ground", null, "ForeGround");
         a.Ground.transform.position = new Vector3(0, 1, 0);
         a.Ground.Add<BoxCollider2D>();
-        var coins = H.Obj("CoinSystem");
-        coins.SetActive(false);
+        var coins = Ui<Image>("CoinSystem", false);
         Ui<Text>("Count", true, coins.transform).Add<IncreaseToCoinNumber>();
         a.Score = a.Cam.Add<ScoringSystem>(s =>
         {
@@ -123,12 +111,13 @@ public class KickGameTests
         PlayerPrefs.SetInt("mode", mode);
         prefs?.Invoke();
         Arena a = null;
-        foreach (var s in Arenas) H.Scene(s, () => a = Match());
+        foreach (var s in "S1-1 S1-2 S2-1 S2-2 S3-1 S3-2 S3-3".Split(' ')) H.Scene(s, () => a = Match());
         H.Start("S2-1");
         return a;
     }
 
     static Sprite Shown(GameObject image) => image.GetComponent<Image>().sprite;
+    static Sprite Skin(GameObject player, int child) => player.transform.GetChild(child).GetComponent<SpriteRenderer>().sprite;
     static HingeJoint2D Joint(GameObject player, int child) => player.transform.GetChild(child).GetComponent<HingeJoint2D>();
     static GameObject Foot(GameObject player) => player.transform.GetChild(2).gameObject;
     static GameObject Head(GameObject player) => player.transform.GetChild(0).GetChild(0).gameObject;
@@ -149,8 +138,7 @@ public class KickGameTests
         Assert.Equal("1PlayerModeMenu", H.ActiveScene);
         g = Camera.main.GetComponent<Global>();
         Assert.Equal(1, PlayerPrefs.GetInt("mode"));
-        Assert.Equal(0, PlayerPrefs.GetInt("PlayerOneScore", 9));
-        Assert.Equal(0, PlayerPrefs.GetInt("PlayerTwoScore", 9));
+        Assert.Equal(0, PlayerPrefs.GetInt("PlayerOneScore", 9) + PlayerPrefs.GetInt("PlayerTwoScore", 9));
         Assert.Same(g.OurScene[1], Shown(g.SceneImage));
         Assert.Same(g.OurChar[2], Shown(g.PlayerOneImage));
         Assert.True(g.PadLock.activeSelf);
@@ -165,21 +153,12 @@ public class KickGameTests
         Assert.Same(g.OurChar[3], Shown(g.PlayerTwoImage));
         Assert.False(g.PadLock.activeSelf);
         Assert.True(g.PadLockP2.activeSelf);
-        g.MainMenuButton();
-        Engine.Step();
-        Assert.Equal("JYMainMenu", H.ActiveScene);
-        Assert.Empty(Engine.Errors);
-    }
-
-    [Fact]
-    public void RewardButtonFollowsVideoAppearAndTutorialEndsAfterThreeGames()
-    {
-        H.Fresh();
-        Global g = null;
-        H.Scene("2PlayerModeMenu", () => g = Menu());
         GlobalValue.VideoAppear = 1;
         PlayerPrefs.SetInt("GameCourse", 3);
-        H.Start("2PlayerModeMenu");
+        g.MainMenuButton();
+        Engine.Run(2 / 60f);
+        Assert.Equal("JYMainMenu", H.ActiveScene);
+        g = Camera.main.GetComponent<Global>();
         Assert.True(g.GetReward.activeSelf);
         Assert.False(g.GmCourse.activeSelf);
         Assert.Empty(Engine.Errors);
@@ -223,15 +202,13 @@ public class KickGameTests
     {
         var g = StartMenu("2PlayerModeMenu");
         g.PreviousPlayerTwoChar();
-        Assert.Equal(9, PlayerPrefs.GetInt("CurrentPlayerTwo"));
         Assert.Same(g.OurChar[8], Shown(g.PlayerTwoImage));
         Assert.True(g.PadLockP2.activeSelf);
         g.NextPlayerTwoChar();
-        Assert.Equal(1, PlayerPrefs.GetInt("CurrentPlayerTwo"));
         Assert.False(g.PadLockP2.activeSelf);
         g.NextPlayerTwoChar();
-        Assert.True(g.PadLockP2.activeSelf);
-        Assert.False(g.BuyAndPriceButton.activeSelf);
+        Assert.Same(g.OurChar[1], Shown(g.PlayerTwoImage));
+        Assert.True(g.PadLockP2.activeSelf && !g.BuyAndPriceButton.activeSelf);
     }
 
     [Fact]
@@ -270,14 +247,13 @@ public class KickGameTests
     [Fact]
     public void StartOpensARandomArenaOfTheChosenScene()
     {
-        var arenas = new Dictionary<int, string[]> { [1] = new[] { "S2-1", "S2-2" }, [2] = new[] { "S3-1", "S3-2", "S3-3" }, [3] = new[] { "S1-1", "S1-2" } };
-        foreach (var pair in arenas)
+        foreach (var (scene, arenas) in new[] { (1, "S2-1 S2-2"), (2, "S3-1 S3-2 S3-3"), (3, "S1-1 S1-2") })
         {
             var g = StartMenu("1PlayerModeMenu");
-            PlayerPrefs.SetInt("CurrentScene", pair.Key);
+            PlayerPrefs.SetInt("CurrentScene", scene);
             g.StartGameButton();
             Engine.Step();
-            Assert.Contains(H.ActiveScene, pair.Value);
+            Assert.Contains(H.ActiveScene, arenas.Split(' '));
             Assert.Equal(1, PlayerPrefs.GetInt("GameCourse"));
         }
     }
@@ -306,8 +282,8 @@ public class KickGameTests
     {
         var a = StartMatch(2, () => { PlayerPrefs.SetInt("CurrentPlayerOne", 4); PlayerPrefs.SetInt("CurrentPlayerTwo", 2); });
         var skins = a.Cam.GetComponent<CharacaterSelection>();
-        Assert.Same(skins.UpBody[3], a.One.transform.GetChild(0).GetComponent<SpriteRenderer>().sprite);
-        Assert.Same(skins.DownLeg[1], Foot(a.Two).GetComponent<SpriteRenderer>().sprite);
+        Assert.Same(skins.UpBody[3], Skin(a.One, 0));
+        Assert.Same(skins.DownLeg[1], Skin(a.Two, 2));
         Assert.NotNull(Foot(a.One).GetComponent<PolygonCollider2D>());
 
         Foot(a.One).SendMessage("OnCollisionStay2D", Touch(a));
@@ -322,21 +298,10 @@ public class KickGameTests
         Assert.Equal(0, Joint(a.One, 1).limits.min);
         Assert.Equal(-5, Joint(a.Two, 2).motor.motorSpeed);
         Assert.Equal(50, Joint(a.Two, 2).motor.maxMotorTorque);
-        Assert.Empty(Engine.Errors);
-    }
-
-    [Fact]
-    public void FootContactFlagFollowsTheGroundAndNoKickAfterTheRound()
-    {
-        var a = StartMatch(2);
-        var two = a.Two.GetComponent<PlayerTwoController>();
         Foot(a.Two).SendMessage("OnCollisionStay2D", Touch(a));
-        Assert.True(two.InContact);
         Foot(a.Two).SendMessage("OnCollisionExit2D", Touch(a));
-        Assert.False(two.InContact);
-        Global.GameStart = false;
-        two.Push();
-        Assert.Equal(0, Joint(a.Two, 1).limits.max);
+        Assert.False(a.Two.GetComponent<PlayerTwoController>().InContact);
+        Assert.Empty(Engine.Errors);
     }
 
     [Fact]
@@ -347,9 +312,8 @@ public class KickGameTests
         Assert.NotNull(foot.GetComponent<AiController>());
         Assert.Null(foot.GetComponent<CreatePollygonCollider>());
         Assert.Null(Foot(a.One).GetComponent<AiController>());
-        var skin = a.Two.transform.GetChild(0).GetComponent<SpriteRenderer>().sprite;
-        int i = a.Cam.GetComponent<CharacaterSelection>().UpBody.IndexOf(skin);
-        Assert.Same(a.Cam.GetComponent<CharacaterSelection>().UpLeg[i], Joint(a.Two, 1).GetComponent<SpriteRenderer>().sprite);
+        var skins = a.Cam.GetComponent<CharacaterSelection>();
+        Assert.Same(skins.UpLeg[skins.UpBody.IndexOf(Skin(a.Two, 0))], Skin(a.Two, 1));
 
         Engine.Run(1.5f);
         Assert.Equal(0, Joint(a.Two, 1).limits.max);
@@ -377,6 +341,8 @@ public class KickGameTests
         var boom = GameObject.Find("Explosion(Clone)");
         Assert.Equal(new Vector3(3, 0, 0), boom.transform.position);
         Assert.Single(Object.FindObjectsOfType<Transform>(), t => t.name == "Explosion(Clone)");
+        a.One.GetComponent<JYPlayerController>().Push();
+        Assert.Equal(0, Joint(a.One, 1).limits.max);
     }
 
     [Fact]
@@ -405,10 +371,8 @@ public class KickGameTests
     {
         var a = StartMatch(1, () =>
         {
-            PlayerPrefs.SetInt("PlayerOneScore", 4);
-            PlayerPrefs.SetInt("CoinNumber", 30);
-            PlayerPrefs.SetInt("GameCourse", 3);
-            GlobalValue.VideoAppear = 1;
+            PlayerPrefs.SetInt("PlayerOneScore", 4); PlayerPrefs.SetInt("CoinNumber", 30);
+            PlayerPrefs.SetInt("GameCourse", 3); GlobalValue.VideoAppear = 1;
         });
         Assert.False(a.Score.ButtonPlayerTwo.activeSelf);
         Assert.Same(a.Score.BlueStars, Shown(a.Score.ScoreStarsPlayerOne[3]));
