@@ -49,6 +49,8 @@ namespace UnityEngine
         /// <summary>Forgets every object, setting and recorded call, for a fresh start.</summary>
         public static void Reset()
         {
+            // What was alive is gone: singletons that scripts keep in statics now equal null.
+            foreach (var g in objects) { g.destroyed = true; foreach (var c in g.components) c.destroyed = true; }
             objects.Clear(); routines.Clear(); invokes.Clear(); timers.Clear(); destroyQueue.Clear();
             Errors.Clear(); Log.Clear();
             pendingScene = null; deferWake = 0;
