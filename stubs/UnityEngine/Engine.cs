@@ -101,10 +101,11 @@ namespace UnityEngine
             }
             RunStarts();
             foreach (var m in Running()) Send(m, "Update");
+            // Tweens update with the scripts, so those a coroutine starts begin on the next frame.
+            DG.Tweening.DOTween.Tick();
             RunTimers();
             RunRoutines();
             AI.NavMeshAgent.StepAll();
-            DG.Tweening.DOTween.Tick();
             foreach (var m in Running()) Send(m, "LateUpdate");
             EndFrame();
         }

@@ -142,7 +142,10 @@ namespace UnityEngine
             if (forward.sqrMagnitude < 1e-10f) return identity;
             float yaw = (float)Math.Atan2(forward.x, forward.z) * Mathf.Rad2Deg;
             float pitch = (float)Math.Asin(Mathf.Clamp(-forward.y, -1, 1)) * Mathf.Rad2Deg;
-            return Euler(pitch, yaw, 0);
+            // Roll about forward turns the yawed and pitched up toward the given up.
+            Vector3 a = Euler(pitch, yaw, 0) * Vector3.up, b = up - forward * Vector3.Dot(up, forward);
+            float roll = b.sqrMagnitude < 1e-10f ? 0 : (float)Math.Atan2(Vector3.Dot(Vector3.Cross(a, b), forward), Vector3.Dot(a, b)) * Mathf.Rad2Deg;
+            return Euler(pitch, yaw, roll);
         }
 
         public static Quaternion FromToRotation(Vector3 from, Vector3 to)
