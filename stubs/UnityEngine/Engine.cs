@@ -49,6 +49,8 @@ namespace UnityEngine
         /// <summary>Forgets every object, setting and recorded call, for a fresh start.</summary>
         public static void Reset()
         {
+            // Scripts' static references to the old objects must test as destroyed, as after a restart.
+            foreach (var g in objects) { g.destroyed = true; g.components.ForEach(c => c.destroyed = true); }
             objects.Clear(); routines.Clear(); invokes.Clear(); timers.Clear(); destroyQueue.Clear();
             Errors.Clear(); Log.Clear();
             pendingScene = null; deferWake = 0;
