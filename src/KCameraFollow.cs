@@ -4,7 +4,9 @@
  * static newyoffset and newzoffset. When other code changes those statics, the live Y and Z
  * offsets ease toward them.
  */
+using System.Collections;
 using UnityEngine;
+using UnityEngine.UI;
 using DG.Tweening;
 
 public class KCameraFollow : MonoBehaviour
@@ -33,6 +35,16 @@ public class KCameraFollow : MonoBehaviour
     public  void DoSize()
     {
         StartCoroutine("DoSizeUp");
+    }
+    IEnumerator DoSizeUp()
+    {
+        SizeUp.transform.DOKill();
+        SizeUp.GetComponent<Image>().DOKill();
+        SizeUp.transform.DOScale(SizeUp.transform.localScale * 1.1f, 0.2f);
+        SizeUp.GetComponent<Image>().DOFade(1f, 0.2f);
+        yield return new WaitForSecondsRealtime(2f);
+        SizeUp.transform.DOScale(SizeUp.transform.localScale * 0.9f, 0.2f);
+        SizeUp.GetComponent<Image>().DOFade(0f, 0.5f);
     }
 
     void FixedUpdate()

@@ -142,7 +142,10 @@ namespace UnityEngine
             if (forward.sqrMagnitude < 1e-10f) return identity;
             float yaw = (float)Math.Atan2(forward.x, forward.z) * Mathf.Rad2Deg;
             float pitch = (float)Math.Asin(Mathf.Clamp(-forward.y, -1, 1)) * Mathf.Rad2Deg;
-            return Euler(pitch, yaw, 0);
+            // Roll about forward turns the local up toward the given up.
+            Quaternion q = Euler(pitch, yaw, 0);
+            float roll = (float)Math.Atan2(-Vector3.Dot(up, q * Vector3.right), Vector3.Dot(up, q * Vector3.up)) * Mathf.Rad2Deg;
+            return Euler(pitch, yaw, roll);
         }
 
         public static Quaternion FromToRotation(Vector3 from, Vector3 to)
