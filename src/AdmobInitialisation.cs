@@ -12,6 +12,7 @@ public class AdmobInitialisation : MonoBehaviour {
 	// Use this for initialization
 	void Start () 
 	{
+		StartCoroutine (DoAfterTime ());
 	}
 
 	IEnumerator DoAfterTime()
