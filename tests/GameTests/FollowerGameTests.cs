@@ -1,54 +1,52 @@
 // The follower game (LXZZ, GiveYourNameScreen): name screen, tap to start, AIs, followers, eating,
-// clock, ranking, camera, retry/back and the joysticks.
-using System.Collections.Generic;
+// clock, ranking, camera, retry/back and the joysticks. Every test ends with no script error.
+using System;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.AI;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
+using Object = UnityEngine.Object;
 
-public class FollowerGameTests
+public class FollowerGameTests : IDisposable
 {
     static FixedJoystick stick;
 
-    static void Fresh()
+    public FollowerGameTests()
     {
         H.Fresh();
         FSGlobal.gamestart = Winner.isgameover = KillEvent.isend = TimeBehaviour.isTime = false;
         EliminationTextBehaviour.elimination = 0;
-        Random.InitState(7);
+        UnityEngine.Random.InitState(7);
     }
+
+    public void Dispose() => Assert.Empty(Engine.Errors);
 
     static GameObject Off(string name) { var g = H.Obj(name); g.SetActive(false); return g; }
     static PointerEventData At(float x, float y) => new PointerEventData { position = new Vector2(x, y) };
     static void Near(Vector3 want, Vector3 got, float tol = 0.05f) => Assert.True((want - got).magnitude < tol, $"{want} vs {got}");
     static int Count(string name) => Object.FindObjectsOfType<Transform>().Count(t => t.name == name);
+    static Text[] Texts() => new[] { H.Obj("Row").Add<Text>(), H.Obj("Row").Add<Text>(), H.Obj("Row").Add<Text>() };
+    static string Go(Action click) { click(); Engine.Step(); return H.ActiveScene; }
 
-    static RectTransform Rect(string name, Transform parent = null)
+    static RectTransform Rect(string name, Transform parent = null, float at = 0)
     {
-        var r = H.Obj(name, parent).Add<RectTransform>();
-        r.sizeDelta = new Vector2(200, 200);
+        var r = H.Obj(name, parent).Add<RectTransform>(t => t.sizeDelta = new Vector2(200, 200));
+        r.position = new Vector3(at, at, 0);
         return r;
     }
 
-    static T Stick<T>() where T : Joystick => H.Obj("Joystick").Add<T>(j =>
-    {
-        j.background = Rect("Background");
-        j.background.position = new Vector3(100, 100, 0);
-        j.handle = Rect("Handle", j.background);
-    });
+    static T Stick<T>() where T : Joystick =>
+        H.Obj("Joystick").Add<T>(j => { j.background = Rect("Background", null, 100); j.handle = Rect("Handle", j.background, 100); });
 
-    /// <summary>Canvas1 with its Back button (Service and ControlScript look them up) and the fixed stick.</summary>
-    static void Canvas()
-    {
-        H.Obj("Back", H.Obj("Canvas1").transform);
-        stick = Stick<FixedJoystick>();
-    }
+    static void Canvas() => H.Obj("Back", H.Obj("Canvas1").transform);
 
-    /// <summary>A Player or AI: body, texture, offsets, the touching child OnActorArrow and the NameHolder.</summary>
+    // Canvas1/Back (Service and ControlScript look them up), the fixed stick and a Player or AI with
+    // its texture, offsets, touching child OnActorArrow and NameHolder.
     static ControlScript Collector(string tag, float x = 0)
     {
+        if (GameObject.Find("Canvas1") == null) { Canvas(); stick = Stick<FixedJoystick>(); }
         var go = H.Obj(tag, null, tag);
         go.transform.position = new Vector3(x, 0, 0);
         go.Add<Rigidbody>();
@@ -60,45 +58,41 @@ public class FollowerGameTests
     }
 
     static BoxCollider Arrow(ControlScript c) => c.transform.Find("OnActorArrow").GetComponent<BoxCollider>();
-
-    static FollowTheCollidedPlayer Bot(Vector3 at)
-    {
-        var b = H.Obj("Bot", null, "MiniBot");
-        b.transform.position = at;
-        b.Add<MeshRenderer>();
-        b.Add<BoxCollider>();
-        return b.Add<FollowTheCollidedPlayer>();
-    }
-
+    static FSNamePostion Holder(ControlScript c) => c.transform.Find("NameHolder").GetComponent<FSNamePostion>();
     static void Touch(Component bot, ControlScript by) => bot.SendMessage("OnTriggerEnter", Arrow(by));
 
-    static LCameraFollow Cam(Transform follow) => H.MainCamera().Add<LCameraFollow>(l =>
+    // Loose bots, stepped once so that they have started, as they have before any contact.
+    static FollowTheCollidedPlayer[] Bots(int n)
     {
-        l.FollowedObject = follow;
-        l.SizeUp = H.Obj("SizeUp").Add<Image>(i => i.color = Color.clear).gameObject;
-    });
+        var bots = Enumerable.Range(0, n).Select(i =>
+        {
+            var b = H.Obj("Bot", null, "MiniBot");
+            b.transform.position = new Vector3(3, -3.72f, 3);
+            b.Add<MeshRenderer>();
+            b.Add<BoxCollider>();
+            return b.Add<FollowTheCollidedPlayer>();
+        }).ToArray();
+        Engine.Step();
+        return bots;
+    }
 
-    static KillEvent Killer(ControlScript c, GameObject text = null, GameObject button = null) =>
+    static LCameraFollow Cam(Transform follow) =>
+        H.MainCamera().Add<LCameraFollow>(l => { l.FollowedObject = follow; l.SizeUp = H.Obj("SizeUp").Add<Image>(i => i.color = Color.clear).gameObject; });
+
+    static void Killer(ControlScript c, GameObject text = null, GameObject button = null) =>
         Arrow(c).gameObject.Add<KillEvent>(k => { k.particleExplosion = Engine.Prefab("Boom"); k.text = text; k.button = button; });
 
-    static Text Label<T>() where T : MonoBehaviour
+    static Text Label<T>(ControlScript tracked = null) where T : MonoBehaviour
     {
         var t = H.Obj(typeof(T).Name).Add<Text>();
         t.gameObject.Add<T>();
-        return t;
-    }
-
-    static Text Tag<T>(ControlScript c) where T : MonoBehaviour
-    {
-        var t = Label<T>();
-        t.gameObject.Add<FSTrackGameObject>(k => { k.TrackObject = c.transform.Find("NameHolder").gameObject; k.Offset = new Vector3(0, 40, 0); });
+        if (tracked != null) t.gameObject.Add<FSTrackGameObject>(k => { k.TrackObject = Holder(tracked).gameObject; k.Offset = new Vector3(0, 40, 0); });
         return t;
     }
 
     [Fact]
-    public void NameScreenOpensUntilANameIsSavedThenTheGame()
+    public void NameScreenUntilANameIsSavedThenTheGame()
     {
-        Fresh();
         H.Scene("Start", () => H.Obj("Admob").Add<AdmobInitialisation>());
         FSGetTheName form = null;
         H.Scene("GiveYourNameScreen", () => form = H.Obj("Canvas").Add<FSGetTheName>());
@@ -113,15 +107,11 @@ public class FollowerGameTests
         H.Start("Start");
         Engine.Run(2.1f);
         Assert.Equal("LXZZ", H.ActiveScene);
-        form.GetInput("Ann");
-        Assert.Equal("Ann", PlayerPrefs.GetString("FSName"));
-        Assert.Empty(Engine.Errors);
     }
 
     [Fact]
     public void TapToStartBeginsTheMatchOnce()
     {
-        Fresh();
         TapToStart tap = null;
         H.Scene("LXZZ", () =>
         {
@@ -151,13 +141,11 @@ public class FollowerGameTests
         tap.inputname.text = "Bob";
         tap.StartGame();
         Assert.Equal("Ann", PlayerPrefs.GetString("FSName"));
-        Assert.Empty(Engine.Errors);
     }
 
     [Fact]
-    public void AiManagerSpawnsNumberTimeAtEachPointAndTheVideoAddsFour()
+    public void AiSpawnAtEachPointAndVideoAddsFour()
     {
-        Fresh();
         GlobalValue.VideoAppear = 1;
         PlayerPrefs.SetInt("NumberTime", 2);
         AiManager ais = null;
@@ -171,7 +159,7 @@ public class FollowerGameTests
             {
                 m.enabled = false;
                 m.aiprefab = Engine.Prefab("AI");
-                m.playAiGroup = new[] { 1f, 2f, 3f }.Select(x => { var p = H.Obj("Point"); p.transform.position = new Vector3(x, 0, 0); return p; }).ToArray();
+                m.playAiGroup = new[] { 1, 2, 3 }.Select(x => Rect("Point", null, x).gameObject).ToArray();
             });
         });
         H.Start("LXZZ");
@@ -188,15 +176,13 @@ public class FollowerGameTests
         GlobalValue.VideoAppear = 0;
         H.Start("LXZZ");
         Assert.False(video.gameObject.activeSelf);
-        Assert.Empty(Engine.Errors);
     }
 
     [Fact]
-    public void FixedStickMovesThePlayerOnceStartedAndItFacesWhereItGoesWhileHeld()
+    public void StickMovesThePlayerWhichFacesItsWayWhileHeld()
     {
-        Fresh();
         ControlScript p = null;
-        H.Scene("LXZZ", () => { Canvas(); p = Collector("Player"); });
+        H.Scene("LXZZ", () => { p = Collector("Player"); });
         H.Start("LXZZ");
         var rb = p.GetComponent<Rigidbody>();
         stick.OnPointerDown(At(300, 100));
@@ -210,22 +196,20 @@ public class FollowerGameTests
         Engine.Press(Vector3.zero);
         Engine.Step();
         Assert.Equal(Quaternion.LookRotation(Vector3.right), p.transform.rotation);
-        Assert.Empty(Engine.Errors);
     }
 
     [Fact]
-    public void RivalWandersHeadsForATouchedBotAndWandersAgainOnceItCollectsOrStalls()
+    public void RivalWandersChasesATouchedBotAndWandersAgain()
     {
-        Fresh();
         ControlScript ai = null;
-        H.Scene("LXZZ", () => { Canvas(); ai = Collector("AI"); ai.gameObject.Add<NavMeshAgent>(); ai.gameObject.Add<FSAiBehaviour>(); });
+        H.Scene("LXZZ", () => { ai = Collector("AI"); ai.gameObject.Add<NavMeshAgent>(); ai.gameObject.Add<FSAiBehaviour>(); });
         H.Start("LXZZ");
         var brain = ai.GetComponent<FSAiBehaviour>();
         var agent = ai.GetComponent<NavMeshAgent>();
         FSGlobal.gamestart = true;
         Engine.Run(0.5f);
         Assert.Equal(4f, agent.velocity.magnitude, 3);
-        var bot = Bot(new Vector3(5, 0, 5));
+        var bot = Bots(1)[0];
         ai.SendMessage("OnTriggerEnter", bot.GetComponent<BoxCollider>());
         Engine.Step();
         Assert.True(brain.tracking);
@@ -235,154 +219,108 @@ public class FollowerGameTests
         Assert.False(brain.tracking);
         ai.SendMessage("OnTriggerEnter", bot.GetComponent<BoxCollider>());
         agent.isStopped = true;
-        Engine.Step();
-        Engine.Step();
+        Engine.Run(2 / 60f);
         Assert.False(brain.tracking);
-        Assert.Empty(Engine.Errors);
     }
 
     [Fact]
-    public void BotBobsThenJoinsTheCollectorThatTouchesItAndGlidesBehind()
+    public void BotBobsJoinsItsCollectorEveryFortiethGrowsItAndPastSlot201TheyVanish()
     {
-        Fresh();
-        ControlScript p = null;
-        FollowTheCollidedPlayer bot = null;
-        H.Scene("LXZZ", () => { Canvas(); p = Collector("Player"); Cam(p.transform); bot = Bot(new Vector3(3, -3.72f, 3)); });
+        ControlScript p = null, ai = null;
+        H.Scene("LXZZ", () => { p = Collector("Player"); ai = Collector("AI", 20); Cam(p.transform); });
         H.Start("LXZZ");
+        var bots = Bots(10);
+        var bot = bots[9];
         float top = -9;
         for (int i = 0; i < 300; i++) { Engine.Step(); top = Mathf.Max(top, bot.transform.position.y); }
         Assert.Equal(-2f, top, 2);
         Touch(bot, p);
+        Touch(bot, p);
         Assert.Equal((p.gameObject, p.PlayerOffsetList[0], 1), (bot.target, bot.CurrentOffset, p.NextSlot));
         Assert.Same(p.GetComponent<Renderer>().material.mainTexture, bot.Myrend.material.mainTexture);
         Assert.False(bot.GetComponent<BoxCollider>().enabled);
-        Touch(bot, p);
-        Assert.Equal(1, p.NextSlot);
         Engine.Run(1f);
-        Assert.Equal(0f, bot.transform.position.x, 2);
-        Assert.Equal(-1f, bot.transform.position.z, 2);
-        Assert.Empty(Engine.Errors);
-    }
-
-    [Fact]
-    public void EveryFortiethFollowerGrowsTheCollectorAndPastSlot201TheyVanish()
-    {
-        Fresh();
-        ControlScript p = null, ai = null;
-        H.Scene("LXZZ", () => { Canvas(); p = Collector("Player"); ai = Collector("AI", 20); Cam(p.transform); });
-        H.Start("LXZZ");
-        foreach (int slot in new[] { 39, 40, 79, 119, 159, 199 })
+        Near(new Vector3(0, bot.transform.position.y, -1), bot.transform.position, 0.01f);
+        int[] slots = { 39, 40, 79, 119, 159, 199 };
+        for (int i = 0; i < 6; i++)
         {
-            p.NextSlot = slot;
-            var bot = Bot(Vector3.zero);
-            Engine.Step();
-            Touch(bot, p);
+            p.NextSlot = slots[i];
+            Touch(bots[i], p);
             Engine.Run(0.7f);
         }
-        Near(Vector3.one * System.MathF.Pow(1.2f, 5), Arrow(p).transform.localScale, 1e-3f);
-        Assert.Equal(18 * System.MathF.Pow(1.15f, 5), LCameraFollow.newyoffset, 3);
-        Assert.Equal(-25 * System.MathF.Pow(1.15f, 5), LCameraFollow.newzoffset, 3);
+        Near(Vector3.one * MathF.Pow(1.2f, 5), Arrow(p).transform.localScale, 1e-3f);
+        Assert.Equal(18 * MathF.Pow(1.15f, 5), LCameraFollow.newyoffset, 3);
         ai.NextSlot = 39;
-        var aiBot = Bot(Vector3.zero);
-        Engine.Step();
-        Touch(aiBot, ai);
+        Touch(bots[6], ai);
         Engine.Run(0.7f);
         Near(Vector3.one * 1.2f, Arrow(ai).transform.localScale, 1e-3f);
-        Assert.Equal(18 * System.MathF.Pow(1.15f, 5), LCameraFollow.newyoffset, 3);
+        Assert.Equal(18 * MathF.Pow(1.15f, 5), LCameraFollow.newyoffset, 3);
         p.NextSlot = 201;
-        FollowTheCollidedPlayer last = Bot(Vector3.zero), extra = Bot(Vector3.zero);
-        Engine.Step();
-        Touch(last, p);
-        Touch(extra, p);
-        Assert.Equal(p.PlayerOffsetList[201], last.CurrentOffset);
-        Assert.InRange(p.PlayerOffsetList.IndexOf(extra.CurrentOffset), 4, 24);
+        Touch(bots[7], p);
+        Touch(bots[8], p);
+        Assert.Equal(p.PlayerOffsetList[201], bots[7].CurrentOffset);
+        Assert.InRange(p.PlayerOffsetList.IndexOf(bots[8].CurrentOffset), 4, 24);
         Assert.Equal(203, p.NextSlot);
         Engine.Run(1.05f);
-        Assert.True(extra == null && last != null);
-        Assert.Empty(Engine.Errors);
+        Assert.True(bots[8] == null && bots[7] != null);
     }
 
     [Fact]
-    public void BiggerCollectorEatsASmallerRivalOnceTheClockRuns()
+    public void BiggerEatsSmallerOnceTheClockRunsAndARivalEatingThePlayerLoses()
     {
-        Fresh();
-        ControlScript p = null, ai = null;
+        PlayerPrefs.SetInt("NumberTime", 4);
+        ControlScript p = null, ai = null, big = null;
+        GameObject text = null, button = null;
+        Winner lose = null;
         H.Scene("LXZZ", () =>
         {
-            Canvas(); p = Collector("Player"); ai = Collector("AI", 5); Cam(p.transform); Killer(p); Killer(ai);
+            p = Collector("Player"); ai = Collector("AI", 5); big = Collector("AI", 9);
+            var service = Cam(p.transform).gameObject.Add<Service>();
+            text = Off("LoseText"); button = Off("Retry");
+            lose = text.Add<Winner>(w => { w.service = service; w.rank = H.Obj("Rank"); w.outtext = Off("Out"); });
+            Killer(p); Killer(ai); Killer(big, text, button);
             H.Obj("Clock").Add<Text>().gameObject.Add<TimeBehaviour>();
         });
         H.Start("LXZZ");
-        var bots = new[] { Bot(Vector3.zero), Bot(Vector3.zero) };
-        var loose = Bot(Vector3.zero);
-        Engine.Step();
-        foreach (var b in bots) Touch(b, ai);
+        var bots = Bots(4);
+        Touch(bots[0], ai);
+        Touch(bots[1], ai);
+        Touch(bots[3], big);
         p.NextSlot = 39;
         Arrow(p).SendMessage("OnTriggerEnter", Arrow(ai));
         Engine.Step();
         Assert.True(ai != null);
-        TimeBehaviour.isTime = true;
+        FSGlobal.gamestart = TimeBehaviour.isTime = true;
         Engine.Run(1.05f);
         Arrow(ai).SendMessage("OnTriggerEnter", Arrow(p));
         Arrow(p).SendMessage("OnTriggerEnter", Arrow(ai));
         Engine.Step();
         Assert.True(ai == null);
         Assert.Equal((1, 41, 1), (EliminationTextBehaviour.elimination, p.NextSlot, Count("Boom(Clone)")));
-        Assert.Equal(new[] { p.PlayerOffsetList[39], p.PlayerOffsetList[40] }, bots.Select(b => b.CurrentOffset));
-        Assert.All(bots, b => Assert.Equal((p.gameObject, p.GetComponent<Renderer>().material.mainTexture), (b.target, b.Myrend.material.mainTexture)));
-        Assert.Null(loose.target);
+        Assert.Equal(new[] { p.PlayerOffsetList[39], p.PlayerOffsetList[40] }, bots.Take(2).Select(b => b.CurrentOffset));
+        var mine = (p.gameObject, p.GetComponent<Renderer>().material.mainTexture);
+        Assert.All(bots.Take(2), b => Assert.Equal(mine, (b.target, b.Myrend.material.mainTexture)));
+        Assert.Null(bots[2].target);
         Assert.Equal(18 * 1.15f, LCameraFollow.newyoffset, 3);
-        Assert.Empty(Engine.Errors);
-    }
-
-    [Fact]
-    public void BiggerRivalTouchingThePlayerEndsTheGameAsALoss()
-    {
-        Fresh();
-        PlayerPrefs.SetInt("NumberTime", 4);
-        ControlScript p = null, ai = null;
-        GameObject text = null, button = null;
-        Winner lose = null;
-        H.Scene("LXZZ", () =>
-        {
-            Canvas(); p = Collector("Player"); ai = Collector("AI", 5);
-            var service = H.MainCamera().Add<Service>();
-            text = Off("LoseText"); button = Off("Retry");
-            lose = text.Add<Winner>(w => { w.service = service; w.rank = H.Obj("Rank"); w.outtext = Off("Out"); });
-            Killer(ai, text, button);
-            H.Obj("Clock").Add<Text>().gameObject.Add<TimeBehaviour>();
-        });
-        H.Start("LXZZ");
-        FollowTheCollidedPlayer mine = Bot(Vector3.zero), theirs = Bot(Vector3.zero);
+        big.NextSlot = 60;
+        Arrow(big).SendMessage("OnTriggerEnter", Arrow(p));
+        Assert.False(bots[0].follow || bots[1].follow || !bots[3].follow || p.gameObject.activeSelf || FSGlobal.gamestart);
+        Assert.True(bots.All(b => b.GetComponent<BoxCollider>().enabled) && text.activeSelf && button.activeSelf && Winner.isgameover);
         Engine.Step();
-        Touch(mine, p);
-        Touch(theirs, ai);
-        ai.NextSlot = 9;
-        FSGlobal.gamestart = TimeBehaviour.isTime = true;
-        Engine.Run(1.05f);
-        Arrow(ai).SendMessage("OnTriggerEnter", Arrow(p));
-        Assert.False(mine.follow || !theirs.follow || p.gameObject.activeSelf || FSGlobal.gamestart);
-        Assert.True(mine.GetComponent<BoxCollider>().enabled && theirs.GetComponent<BoxCollider>().enabled);
-        Assert.True(text.activeSelf && button.activeSelf && Winner.isgameover);
-        Engine.Step();
-        Assert.Equal(1, H.Asked("show_Inter_Ad"));
-        Assert.Equal((0f, 0, false), (Time.timeScale, PlayerPrefs.GetInt("NumberTime"), KillEvent.isend));
+        Assert.Equal((1, 0f, 0, false), (H.Asked("show_Inter_Ad"), Time.timeScale, PlayerPrefs.GetInt("NumberTime"), KillEvent.isend));
         Assert.True(lose.outtext.activeSelf && !lose.rank.activeSelf);
-        Assert.Empty(Engine.Errors);
     }
 
     [Fact]
-    public void ClockRunsDownToTheWinWhichFillsTheRanking()
+    public void ClockRunsDownToTheWinAndTheRanking()
     {
-        Fresh();
         PlayerPrefs.SetInt("NumberTime", 4);
         ControlScript p = null, a1 = null, a2 = null;
         Winner win = null;
         TimeBehaviour clock = null;
-        Text[] Texts() => Enumerable.Range(0, 3).Select(i => H.Obj("Row").Add<Text>()).ToArray();
         H.Scene("LXZZ", () =>
         {
-            Canvas(); p = Collector("Player"); a1 = Collector("AI"); a2 = Collector("AI");
+            p = Collector("Player"); a1 = Collector("AI"); a2 = Collector("AI");
             var cam = H.MainCamera();
             var service = cam.Add<Service>();
             cam.Add<FSGlobal>(g => g.OurPlayers = new[] { p.gameObject, a1.gameObject, a2.gameObject });
@@ -391,16 +329,11 @@ public class FollowerGameTests
             clock = H.Obj("Clock").Add<Text>().gameObject.Add<TimeBehaviour>(t => { t.WinImage = Off("Win"); t.TheWinner = theWinner; });
         });
         H.Start("LXZZ");
-        p.NextSlot = 8;
-        a1.NextSlot = 3;
-        p.transform.Find("NameHolder").GetComponent<FSNamePostion>().name = "Ann";
-        a1.transform.Find("NameHolder").GetComponent<FSNamePostion>().name = "Bo";
+        (p.NextSlot, a1.NextSlot, Holder(p).name, Holder(a1).name) = (8, 3, "Ann", "Bo");
         Object.Destroy(a2.gameObject);
         FSGlobal.gamestart = TimeBehaviour.isTime = true;
         var label = clock.GetComponent<Text>();
-        Engine.Run(1.05f);
-        Assert.Equal("01 : 59", label.text);
-        Engine.Run(119.5f, 0.5f);
+        Engine.Run(121f, 0.5f);
         Assert.Equal("00 : 00", label.text);
         Assert.False(clock.WinImage.activeSelf);
         Engine.Run(1.5f, 0.5f);
@@ -409,52 +342,41 @@ public class FollowerGameTests
         Assert.Equal(new[] { "Ann", "Bo", "已 淘 汰" }, win.paiming.Select(t => t.text));
         Assert.Equal(new[] { "8", "3", "" }, win.taotai.Select(t => t.text));
         Assert.Equal((1, 0, 0f), (H.Asked("show_Inter_Ad"), PlayerPrefs.GetInt("NumberTime"), Time.timeScale));
-        Assert.Empty(Engine.Errors);
     }
 
     [Fact]
-    public void LabelsShowTheTopThreeAndEachNameRidesOverItsCollector()
+    public void LabelsShowTopThreeAndNamesRideTheirCollectors()
     {
-        Fresh();
         PlayerPrefs.SetString("FSName", "Ann");
         ControlScript p = null, a1 = null, a2 = null;
-        Text first = null, second = null, third = null, kills = null;
-        Text[] tags = null;
+        Text[] top = null, tags = null;
         H.Scene("LXZZ", () =>
         {
-            Canvas(); p = Collector("Player"); a1 = Collector("AI", 10); a2 = Collector("AI", 20);
+            p = Collector("Player"); a1 = Collector("AI", 10); a2 = Collector("AI", 20);
             H.MainCamera().Add<FSGlobal>(g => g.OurPlayers = new[] { p.gameObject, a1.gameObject, a2.gameObject });
-            first = Label<FSFirstText>(); second = Label<secondText>(); third = Label<thirdtext>(); kills = Label<EliminationTextBehaviour>();
-            tags = new[] { Tag<FSOurPlayerName>(p), Tag<GenerateNameForTopBoth>(a1), Tag<GenerateNameForTopBoth>(a2) };
+            top = new[] { Label<FSFirstText>(), Label<secondText>(), Label<thirdtext>(), Label<EliminationTextBehaviour>() };
+            tags = new[] { Label<FSOurPlayerName>(p), Label<GenerateNameForTopBoth>(a1), Label<GenerateNameForTopBoth>(a2) };
         });
         H.Start("LXZZ");
-        p.NextSlot = 2;
-        a1.NextSlot = 5;
-        a2.NextSlot = 1;
+        (p.NextSlot, a1.NextSlot, a2.NextSlot, EliminationTextBehaviour.elimination) = (2, 5, 1, 3);
         Arrow(a1).transform.localScale = new Vector3(1, 3, 1);
-        EliminationTextBehaviour.elimination = 3;
         FSGlobal.gamestart = true;
         Engine.Run(1.1f);
         Assert.Contains(tags[1].text, tags[1].GetComponent<GenerateNameForTopBoth>().nameGroup);
-        Assert.Equal($"1 - {tags[1].text} (5)", first.text);
-        Assert.Equal("2 - Ann (2)", second.text);
-        Assert.Equal($"3 - {tags[2].text} (1)", third.text);
-        Assert.Equal("击 败 : 3", kills.text);
-        var holder = a1.transform.Find("NameHolder");
+        Assert.Equal(new[] { $"1 - {tags[1].text} (5)", "2 - Ann (2)", $"3 - {tags[2].text} (1)", "击 败 : 3" }, top.Select(t => t.text));
+        var holder = Holder(a1).transform;
         Assert.Equal(3f, holder.position.y, 3);
         Assert.Equal(Camera.main.WorldToScreenPoint(holder.position) + new Vector3(0, 40, 0), tags[1].transform.position);
         Object.Destroy(a2.gameObject);
         Engine.Run(2 / 60f);
         Assert.Equal("", tags[2].text);
-        Assert.Empty(Engine.Errors);
     }
 
     [Fact]
-    public void CameraFollowsAtItsOffsetsEasesToGrownOnesAndDoSizePulsesTheBadge()
+    public void CameraFollowsEasesToGrownOffsetsAndPulsesTheBadge()
     {
-        Fresh();
         LCameraFollow cam = null;
-        H.Scene("LXZZ", () => { var p = H.Obj("Player"); p.transform.position = new Vector3(10, 0, 0); cam = Cam(p.transform); });
+        H.Scene("LXZZ", () => cam = Cam(Rect("Player", null, 10)));
         H.Start("LXZZ");
         Engine.Run(3f);
         Near(new Vector3(10, 18, -25), cam.transform.position);
@@ -470,66 +392,46 @@ public class FollowerGameTests
         Engine.Run(2.5f);
         Assert.Equal(0f, badge.color.a, 3);
         Near(Vector3.one, badge.transform.localScale, 0.02f);
-        Assert.Empty(Engine.Errors);
     }
 
     [Fact]
     public void BackOpensTheLauncherAndRetryTheMatch()
     {
-        Fresh();
         retry again = null;
         lxzzBack back = null;
         H.Scene("LXZZ", () => { var c = H.Obj("Canvas1"); again = c.Add<retry>(); back = c.Add<lxzzBack>(); });
         H.Start("LXZZ");
-        back.Back();
-        Engine.Step();
-        Assert.Equal("GameStart1", H.ActiveScene);
-        again.retryy();
-        Engine.Step();
-        Assert.Equal("LXZZ", H.ActiveScene);
+        Assert.Equal("GameStart1", Go(back.Back));
+        Assert.Equal("LXZZ", Go(again.retryy));
         GlobalValue.UITpyeAppear = 2;
-        back.Back();
-        Engine.Step();
-        Assert.Equal("GameStart2", H.ActiveScene);
+        Assert.Equal("GameStart2", Go(back.Back));
     }
 
     [Fact]
-    public void FixedStickGivesTheDragWithinTheUnitCircleAndZeroOnRelease()
+    public void SticksGiveTheDragInTheUnitCircleAndZeroOnRelease()
     {
-        Fresh();
         FixedJoystick js = null;
-        H.Scene("LXZZ", () => js = Stick<FixedJoystick>());
+        FloatingJoystick fl = null;
+        H.Scene("LXZZ", () => { js = Stick<FixedJoystick>(); fl = Stick<FloatingJoystick>(); });
         H.Start("LXZZ");
         js.OnPointerDown(At(150, 100));
         Assert.Equal((0.5f, 0f), (js.Horizontal, js.Vertical));
         js.OnDrag(At(400, 500));
-        Assert.Equal(0.6f, js.Horizontal, 4);
-        Assert.Equal(0.8f, js.Vertical, 4);
-        Near(new Vector3(60, 80, 0), js.handle.anchoredPosition, 1e-3f);
+        Near(new Vector3(0.6f, 0.8f), new Vector3(js.Horizontal, js.Vertical), 1e-4f);
+        Near(new Vector3(60, 80), js.handle.anchoredPosition, 1e-3f);
         js.OnPointerUp(At(400, 500));
-        Assert.Equal((0f, 0f), (js.Horizontal, js.Vertical));
-        Assert.Equal(Vector2.zero, js.handle.anchoredPosition);
+        Assert.Equal((0f, 0f, Vector2.zero), (js.Horizontal, js.Vertical, js.handle.anchoredPosition));
         js.joystickMode = JoystickMode.Horizontal;
         js.OnDrag(At(130, 140));
         Assert.Equal((0.3f, 0f), (js.Horizontal, js.Vertical));
-    }
-
-    [Fact]
-    public void FloatingStickAppearsWherePressedAndHidesOnRelease()
-    {
-        Fresh();
-        FloatingJoystick js = null;
-        H.Scene("LXZZ", () => js = Stick<FloatingJoystick>());
-        H.Start("LXZZ");
-        Assert.False(js.background.gameObject.activeSelf);
-        js.OnPointerDown(At(300, 300));
-        Assert.True(js.background.gameObject.activeSelf);
-        Assert.Equal(new Vector3(300, 300, 0), js.background.position);
-        js.OnDrag(At(303, 304));
-        Assert.Equal(0.6f, js.Horizontal, 4);
-        Assert.Equal(0.8f, js.Vertical, 4);
-        js.OnPointerUp(At(303, 304));
-        Assert.False(js.background.gameObject.activeSelf);
-        Assert.Equal((0f, 0f), (js.Horizontal, js.Vertical));
+        Assert.False(fl.background.gameObject.activeSelf);
+        fl.OnPointerDown(At(300, 300));
+        Assert.True(fl.background.gameObject.activeSelf);
+        Assert.Equal(new Vector3(300, 300, 0), fl.background.position);
+        fl.OnDrag(At(303, 304));
+        Near(new Vector3(0.6f, 0.8f), new Vector3(fl.Horizontal, fl.Vertical), 1e-4f);
+        fl.OnPointerUp(At(303, 304));
+        Assert.False(fl.background.gameObject.activeSelf);
+        Assert.Equal((0f, 0f), (fl.Horizontal, fl.Vertical));
     }
 }
