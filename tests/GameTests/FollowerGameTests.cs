@@ -1,5 +1,4 @@
-// The follower game (LXZZ, GiveYourNameScreen): name screen, tap to start, AIs, followers, eating,
-// clock, ranking, camera, retry/back and the joysticks. Every test ends with no script error.
+// The follower game (LXZZ, GiveYourNameScreen) and its joysticks; every test ends with no script error.
 using System;
 using System.Linq;
 using UnityEngine;
@@ -28,6 +27,7 @@ public class FollowerGameTests : IDisposable
     static void Near(Vector3 want, Vector3 got, float tol = 0.05f) => Assert.True((want - got).magnitude < tol, $"{want} vs {got}");
     static int Count(string name) => Object.FindObjectsOfType<Transform>().Count(t => t.name == name);
     static Text[] Texts() => new[] { H.Obj("Row").Add<Text>(), H.Obj("Row").Add<Text>(), H.Obj("Row").Add<Text>() };
+    static Vector3 Axes(Joystick j) => new Vector3(j.Horizontal, j.Vertical);
     static string Go(Action click) { click(); Engine.Step(); return H.ActiveScene; }
 
     static RectTransform Rect(string name, Transform parent = null, float at = 0)
@@ -120,8 +120,8 @@ public class FollowerGameTests : IDisposable
             clock.Add<TimeBehaviour>();
             tap = H.Obj("TapToStart").Add<SpriteRenderer>().gameObject.Add<TapToStart>(t =>
             {
-                t.mjoystick = Off("Joystick"); t.logo = H.Obj("Logo"); t.timer = clock; t.elimination = Off("Eliminations");
-                t.first = Off("First"); t.second = Off("Second"); t.third = Off("Third");
+                t.mjoystick = Off("Joystick"); t.logo = H.Obj("Logo"); t.timer = clock;
+                t.elimination = Off("Eliminations"); t.first = Off("1"); t.second = Off("2"); t.third = Off("3");
                 t.videoreward = H.Obj("Video"); t.back = H.Obj("Back"); t.inputname = H.Obj("Name").Add<InputField>();
                 t.aimanager = H.Obj("AiManager").Add<AiManager>(m => { m.enabled = false; m.playAiGroup = new GameObject[0]; });
             });
@@ -312,64 +312,47 @@ public class FollowerGameTests : IDisposable
     }
 
     [Fact]
-    public void ClockRunsDownToTheWinAndTheRanking()
+    public void LabelsFollowTheLeadersAndTheClockEndsInTheRanking()
     {
+        PlayerPrefs.SetString("FSName", "Ann");
         PlayerPrefs.SetInt("NumberTime", 4);
         ControlScript p = null, a1 = null, a2 = null;
+        Text[] top = null, tags = null;
         Winner win = null;
         TimeBehaviour clock = null;
         H.Scene("LXZZ", () =>
         {
-            p = Collector("Player"); a1 = Collector("AI"); a2 = Collector("AI");
+            p = Collector("Player"); a1 = Collector("AI", 10); a2 = Collector("AI", 20);
             var cam = H.MainCamera();
             var service = cam.Add<Service>();
             cam.Add<FSGlobal>(g => g.OurPlayers = new[] { p.gameObject, a1.gameObject, a2.gameObject });
+            tags = new[] { Label<FSOurPlayerName>(p), Label<GenerateNameForTopBoth>(a1), Label<GenerateNameForTopBoth>(a2) };
+            top = new[] { Label<FSFirstText>(), Label<secondText>(), Label<thirdtext>(), Label<EliminationTextBehaviour>(), Label<TimeBehaviour>() };
             var theWinner = Off("TheWinner");
             win = theWinner.Add<Winner>(w => { w.isW = true; w.service = service; w.rank = Off("Rank"); w.outtext = H.Obj("Out"); w.paiming = Texts(); w.taotai = Texts(); });
-            clock = H.Obj("Clock").Add<Text>().gameObject.Add<TimeBehaviour>(t => { t.WinImage = Off("Win"); t.TheWinner = theWinner; });
-        });
-        H.Start("LXZZ");
-        (p.NextSlot, a1.NextSlot, Holder(p).name, Holder(a1).name) = (8, 3, "Ann", "Bo");
-        Object.Destroy(a2.gameObject);
-        FSGlobal.gamestart = TimeBehaviour.isTime = true;
-        var label = clock.GetComponent<Text>();
-        Engine.Run(121f, 0.5f);
-        Assert.Equal("00 : 00", label.text);
-        Assert.False(clock.WinImage.activeSelf);
-        Engine.Run(1.5f, 0.5f);
-        Assert.True(clock.WinImage.activeSelf && clock.TheWinner.activeSelf && !FSGlobal.gamestart);
-        Assert.True(win.rank.activeSelf && !win.outtext.activeSelf && Winner.isgameover);
-        Assert.Equal(new[] { "Ann", "Bo", "已 淘 汰" }, win.paiming.Select(t => t.text));
-        Assert.Equal(new[] { "8", "3", "" }, win.taotai.Select(t => t.text));
-        Assert.Equal((1, 0, 0f), (H.Asked("show_Inter_Ad"), PlayerPrefs.GetInt("NumberTime"), Time.timeScale));
-    }
-
-    [Fact]
-    public void LabelsShowTopThreeAndNamesRideTheirCollectors()
-    {
-        PlayerPrefs.SetString("FSName", "Ann");
-        ControlScript p = null, a1 = null, a2 = null;
-        Text[] top = null, tags = null;
-        H.Scene("LXZZ", () =>
-        {
-            p = Collector("Player"); a1 = Collector("AI", 10); a2 = Collector("AI", 20);
-            H.MainCamera().Add<FSGlobal>(g => g.OurPlayers = new[] { p.gameObject, a1.gameObject, a2.gameObject });
-            top = new[] { Label<FSFirstText>(), Label<secondText>(), Label<thirdtext>(), Label<EliminationTextBehaviour>() };
-            tags = new[] { Label<FSOurPlayerName>(p), Label<GenerateNameForTopBoth>(a1), Label<GenerateNameForTopBoth>(a2) };
+            clock = top[4].GetComponent<TimeBehaviour>();
+            (clock.WinImage, clock.TheWinner) = (Off("Win"), theWinner);
         });
         H.Start("LXZZ");
         (p.NextSlot, a1.NextSlot, a2.NextSlot, EliminationTextBehaviour.elimination) = (2, 5, 1, 3);
         Arrow(a1).transform.localScale = new Vector3(1, 3, 1);
-        FSGlobal.gamestart = true;
+        FSGlobal.gamestart = TimeBehaviour.isTime = true;
         Engine.Run(1.1f);
-        Assert.Contains(tags[1].text, tags[1].GetComponent<GenerateNameForTopBoth>().nameGroup);
-        Assert.Equal(new[] { $"1 - {tags[1].text} (5)", "2 - Ann (2)", $"3 - {tags[2].text} (1)", "击 败 : 3" }, top.Select(t => t.text));
+        string name = tags[1].text;
+        Assert.Contains(name, tags[1].GetComponent<GenerateNameForTopBoth>().nameGroup);
+        Assert.Equal(new[] { $"1 - {name} (5)", "2 - Ann (2)", $"3 - {tags[2].text} (1)", "击 败 : 3", "01 : 59" }, top.Select(t => t.text));
         var holder = Holder(a1).transform;
         Assert.Equal(3f, holder.position.y, 3);
         Assert.Equal(Camera.main.WorldToScreenPoint(holder.position) + new Vector3(0, 40, 0), tags[1].transform.position);
         Object.Destroy(a2.gameObject);
-        Engine.Run(2 / 60f);
-        Assert.Equal("", tags[2].text);
+        Engine.Run(119.5f, 0.5f);
+        Assert.Equal(("", "00 : 00", false), (tags[2].text, top[4].text, clock.WinImage.activeSelf));
+        Engine.Run(1.5f, 0.5f);
+        Assert.True(clock.WinImage.activeSelf && clock.TheWinner.activeSelf && !FSGlobal.gamestart);
+        Assert.True(win.rank.activeSelf && !win.outtext.activeSelf && Winner.isgameover);
+        Assert.Equal(new[] { name, "Ann", "已 淘 汰" }, win.paiming.Select(t => t.text));
+        Assert.Equal(new[] { "5", "2", "" }, win.taotai.Select(t => t.text));
+        Assert.Equal((1, 0, 0f), (H.Asked("show_Inter_Ad"), PlayerPrefs.GetInt("NumberTime"), Time.timeScale));
     }
 
     [Fact]
@@ -415,23 +398,23 @@ public class FollowerGameTests : IDisposable
         H.Scene("LXZZ", () => { js = Stick<FixedJoystick>(); fl = Stick<FloatingJoystick>(); });
         H.Start("LXZZ");
         js.OnPointerDown(At(150, 100));
-        Assert.Equal((0.5f, 0f), (js.Horizontal, js.Vertical));
+        Assert.Equal(new Vector3(0.5f, 0), Axes(js));
         js.OnDrag(At(400, 500));
-        Near(new Vector3(0.6f, 0.8f), new Vector3(js.Horizontal, js.Vertical), 1e-4f);
+        Near(new Vector3(0.6f, 0.8f), Axes(js), 1e-4f);
         Near(new Vector3(60, 80), js.handle.anchoredPosition, 1e-3f);
         js.OnPointerUp(At(400, 500));
-        Assert.Equal((0f, 0f, Vector2.zero), (js.Horizontal, js.Vertical, js.handle.anchoredPosition));
+        Assert.Equal((Vector3.zero, Vector2.zero), (Axes(js), js.handle.anchoredPosition));
         js.joystickMode = JoystickMode.Horizontal;
         js.OnDrag(At(130, 140));
-        Assert.Equal((0.3f, 0f), (js.Horizontal, js.Vertical));
+        Assert.Equal(new Vector3(0.3f, 0), Axes(js));
         Assert.False(fl.background.gameObject.activeSelf);
         fl.OnPointerDown(At(300, 300));
         Assert.True(fl.background.gameObject.activeSelf);
         Assert.Equal(new Vector3(300, 300, 0), fl.background.position);
         fl.OnDrag(At(303, 304));
-        Near(new Vector3(0.6f, 0.8f), new Vector3(fl.Horizontal, fl.Vertical), 1e-4f);
+        Near(new Vector3(0.6f, 0.8f), Axes(fl), 1e-4f);
         fl.OnPointerUp(At(303, 304));
         Assert.False(fl.background.gameObject.activeSelf);
-        Assert.Equal((0f, 0f), (fl.Horizontal, fl.Vertical));
+        Assert.Equal(Vector3.zero, Axes(fl));
     }
 }
