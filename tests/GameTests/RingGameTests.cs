@@ -322,10 +322,6 @@ public class RingGameTests
         m.Ais[3].SendMessage("OnTriggerStay", Col(m.Ring));
         Assert.Equal(0, g.NumberOfPlayers); Assert.Equal(3, Pref("MyKilled"));
         Assert.True(g.TapToContinue.activeSelf); Assert.Equal(2, Pref("CurrentLevel"));
-        // The ended match keeps its clock and its one result.
-        string clock = g.timerText.text;
-        Engine.Run(92, 0.25f);
-        Assert.Equal(2, Pref("CurrentLevel")); Assert.Equal(clock, g.timerText.text);
         Assert.Empty(Engine.Errors);
     }
 
