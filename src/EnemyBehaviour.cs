@@ -197,7 +197,7 @@ public class EnemyBehaviour : MonoBehaviour
 			else
 			{
 				WhoShootedMe.GetComponent<PDPlayerMovement>().Scale();
-				PlayerPrefs.SetInt("OurLevel", PlayerPrefs.GetInt("OurLevel") + 1);
+				PlayerPrefs.SetInt("OurLevel", PlayerPrefs.GetInt("OurLevel", 1) + 1);
 			}
 			base.gameObject.SetActive(false);
 		}
