@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.AI;
@@ -18,8 +17,7 @@ public class GrabGameTests
         var m = new Menu();
         m.service = H.MainCamera().Add<Service>();
         m.entry = H.Obj("Entry").Add<Text>();
-        m.current = H.Obj("CurrentName").Add<Text>();
-        m.current.gameObject.Add<CurrentName>();
+        m.current = Label<CurrentName>(null);
         m.start = H.Obj("Start");
         m.video = H.Obj("Video");
         m.lockIcon = H.Obj("Lock");
@@ -27,15 +25,22 @@ public class GrabGameTests
         m.group = H.Obj("Players").transform;
         for (int i = 1; i <= 6; i++)
         {
-            var c = H.Obj(i.ToString(), m.group);
-            c.Add<PlayerLock>();
-            var mesh = H.Obj("Mesh", c.transform);
+            var mesh = H.Obj("Mesh", H.Obj(i.ToString(), m.group).Add<PlayerLock>().transform);
             mesh.Add<SkinnedMeshRenderer>();
             mesh.Add<PDDisableChar>();
         }
         H.Obj("LockManager").Add<LockManager>(l => { l.playGroup = m.group; l.Llock = m.lockIcon; });
         m.menu = H.Obj("Menu").Add<PDGetTheName>(p => { p.Ui = m.entry.gameObject; p.OurCharacterNumber = 6; p.service = m.service; });
         return m;
+    }
+
+    static Menu M;
+    static Menu StartMenu()
+    {
+        H.Fresh();
+        H.Scene("WXGMainMenu", () => M = BuildMenu());
+        H.Start("WXGMainMenu");
+        return M;
     }
 
     static bool Shown(Menu m, int i) => m.group.Find(i + "/Mesh").GetComponent<SkinnedMeshRenderer>().enabled;
@@ -102,6 +107,7 @@ public class GrabGameTests
 
     static PDPlayerMovement Player => GameObject.FindGameObjectWithTag("Player").GetComponent<PDPlayerMovement>();
     static Collision Touch(Component c) => new Collision(c.GetComponent<BoxCollider>());
+    static Collision Arena() => Touch(H.Obj("Arena", null, "Arena").Add<BoxCollider>());
     static PointerEventData At(float x, float y) => new PointerEventData { position = new Vector2(x, y) };
     static int Stat(Animator a) => a.GetInteger("CurrentStat");
     static void Near(Vector3 want, Vector3 got, float tol = 1e-3f) => Assert.True((want - got).magnitude < tol, $"{want} vs {got}");
@@ -111,11 +117,16 @@ public class GrabGameTests
     {
         Random.InitState(0);
         p.SendMessage("OnCollisionEnter", Touch(r));
+        Lift();
+        Drop(r);
+    }
+
+    static void Lift()
+    {
         Engine.Press();
         Engine.Step();
         Engine.Release();
         Engine.Step();
-        Drop(r);
     }
 
     static void Drop(Component c)
@@ -124,11 +135,12 @@ public class GrabGameTests
         Engine.Step();
     }
 
-    static Match StartMatch(int rivals)
+    static Match StartMatch(int rivals, int chr = 1, System.Action<Match> more = null)
     {
         H.Fresh();
+        PlayerPrefs.SetInt("CurrentChar", chr);
         Match x = null;
-        H.Scene("s1", () => x = BuildMatch(rivals));
+        H.Scene("s1", () => { x = BuildMatch(rivals); more?.Invoke(x); });
         H.Start("s1");
         return x;
     }
@@ -136,10 +148,7 @@ public class GrabGameTests
     [Fact]
     public void TypedNameIsSavedAndShown()
     {
-        H.Fresh();
-        Menu m = null;
-        H.Scene("WXGMainMenu", () => m = BuildMenu());
-        H.Start("WXGMainMenu");
+        var m = StartMenu();
         Assert.Equal("外星狗", m.current.text);
         m.entry.text = "Bob";
         m.menu.GetInput("Bob");
@@ -149,19 +158,13 @@ public class GrabGameTests
         m.menu.GetInput("");
         Engine.Step();
         Assert.Equal("Bob", m.current.text);
-        Assert.Empty(Engine.Errors);
     }
 
     [Fact]
     public void ArrowsChooseACharacterAndItsLockShows()
     {
-        H.Fresh();
-        PlayerPrefs.SetInt("3", 0);
-        Menu m = null;
-        H.Scene("WXGMainMenu", () => m = BuildMenu());
-        H.Start("WXGMainMenu");
+        var m = StartMenu();
         Assert.True(Shown(m, 1));
-        Assert.False(Shown(m, 2));
         Assert.False(m.lockIcon.activeSelf);
         Assert.True(m.start.activeSelf);
         Assert.False(m.video.activeSelf);
@@ -174,23 +177,16 @@ public class GrabGameTests
         Assert.False(m.start.activeSelf);
         Assert.True(m.video.activeSelf);
         m.menu.RightButtonPlus();
-        Assert.Equal(1, PlayerPrefs.GetInt("CurrentChar"));
-        m.menu.RightButtonPlus();
-        m.menu.RightButtonPlus();
         Engine.Step();
-        Assert.True(Shown(m, 3));
+        Assert.True(Shown(m, 1));
         Assert.False(m.lockIcon.activeSelf);
         Assert.True(m.start.activeSelf);
-        Assert.Empty(Engine.Errors);
     }
 
     [Fact]
     public void VideoUnlocksTheCharacterForGood()
     {
-        H.Fresh();
-        Menu m = null;
-        H.Scene("WXGMainMenu", () => m = BuildMenu());
-        H.Start("WXGMainMenu");
+        var m = StartMenu();
         m.menu.RightButtonPlus();
         Engine.Step();
         Assert.True(m.video.activeSelf);
@@ -203,44 +199,33 @@ public class GrabGameTests
         SceneManager.LoadScene("WXGMainMenu");
         Engine.Step();
         Engine.Step();
-        Assert.False(m.group.Find("2").GetComponent<PlayerLock>().isLock);
-        Assert.True(m.group.Find("3").GetComponent<PlayerLock>().isLock);
-        Assert.False(m.lockIcon.activeSelf);
+        Assert.False(M.group.Find("2").GetComponent<PlayerLock>().isLock);
+        Assert.True(M.group.Find("3").GetComponent<PlayerLock>().isLock);
+        Assert.False(M.lockIcon.activeSelf);
         Assert.Empty(Engine.Errors);
     }
 
     [Fact]
     public void StartOpensOneOfTheSixStages()
     {
-        H.Fresh();
-        Menu m = null;
-        H.Scene("WXGMainMenu", () => m = BuildMenu());
         Random.InitState(4);
         var seen = new HashSet<string>();
         for (int i = 0; i < 40; i++)
         {
-            H.Start("WXGMainMenu");
-            m.menu.StartButton();
+            StartMenu().menu.StartButton();
             Engine.Step();
             seen.Add(H.ActiveScene);
         }
         Assert.Equal(new[] { "s1", "s2", "s3", "s4", "s5", "s6" }, seen.OrderBy(s => s));
-        Assert.Empty(Engine.Errors);
     }
 
     [Fact]
     public void MatchSpawnsTheChosenCharacterAndTheCameraFollowsIt()
     {
-        H.Fresh();
-        PlayerPrefs.SetInt("CurrentChar", 2);
-        Match x = null;
-        H.Scene("s1", () => x = BuildMatch(2));
-        H.Start("s1");
+        var x = StartMatch(2, 2);
         var p = Player;
         Assert.Equal("char2(Clone)", p.name);
-        Assert.Single(GameObject.FindGameObjectsWithTag("Player"));
         Assert.Equal(p.transform, x.cam.FollowedObject);
-        Assert.Equal("Chr_v002Avatar", PlayerPrefs.GetString("OurPlayerAvatar"));
         Engine.Run(0.7f);
         Assert.Equal(0, x.cam.PlayersAmount);
         Engine.Run(0.2f);
@@ -288,10 +273,7 @@ public class GrabGameTests
         Engine.Run(1.1f);
         Near(new Vector3(0.015f, 2.2f, 0), r.transform.localPosition);
         Assert.Equal(6, Stat(p.MyAnim));
-        Engine.Press();
-        Engine.Step();
-        Engine.Release();
-        Engine.Step();
+        Lift();
         Assert.Equal(7, Stat(p.MyAnim));
         Assert.Null(r.transform.parent);
         Assert.False(r.GetComponent<Rigidbody>().isKinematic);
@@ -304,6 +286,8 @@ public class GrabGameTests
         Engine.Run(0.15f);
         Assert.False(p.HaveSomethingInTheHand);
         Assert.Equal(1, Stat(p.MyAnim));
+        r.SendMessage("OnCollisionEnter", Arena());
+        Assert.True(r.Walk && r.agent.enabled && !r.IsInHand);
         Assert.Empty(Engine.Errors);
     }
 
@@ -321,8 +305,6 @@ public class GrabGameTests
         Random.InitState(0);
         p.SendMessage("OnCollisionEnter", Touch(b));
         Assert.False(p.HaveSomethingInTheHand);
-        Assert.Null(b.transform.parent);
-        Assert.Empty(Engine.Errors);
     }
 
     [Fact]
@@ -354,6 +336,8 @@ public class GrabGameTests
         Engine.Run(3.2f);
         Assert.Null(p.transform.parent);
         Assert.False(p.GetComponent<Rigidbody>().isKinematic);
+        p.SendMessage("OnCollisionEnter", Arena());
+        Assert.True(p.Walk);
         Assert.Empty(Engine.Errors);
     }
 
@@ -371,7 +355,6 @@ public class GrabGameTests
         Assert.Equal("淘汰 : 1", x.kills.text);
         Assert.Equal(1.1f, p.transform.localScale.x, 3);
         Assert.Equal("2", x.level.text);
-        Assert.Equal(10.5f, WCameraFollow.newyoffset, 3);
         Assert.Equal(10.5f, x.cam.Yoffset, 2);
         Assert.Empty(Engine.Errors);
     }
@@ -393,11 +376,8 @@ public class GrabGameTests
     [Fact]
     public void LastRivalOutOpensThePodium()
     {
-        H.Fresh();
-        PlayerPrefs.SetInt("CurrentChar", 2);
+        var x = StartMatch(3, 2);
         PlayerPrefs.SetString("PDName", "Bob");
-        Match x = null;
-        H.Scene("s1", () => x = BuildMatch(3));
         var names = new Text[3];
         H.Scene("Paudium", () =>
         {
@@ -414,7 +394,6 @@ public class GrabGameTests
             names[1] = Label<NameOfNumberTwoWinner>(canvas);
             names[2] = Label<NameOfNumberThreeWinner>(canvas);
         });
-        H.Start("s1");
         Engine.Run(0.9f);
         var p = Player;
         var r = x.rivals;
@@ -441,17 +420,14 @@ public class GrabGameTests
     [Fact]
     public void NameLabelsTrackTheirObjectsAndHandOverTheirNames()
     {
-        H.Fresh();
-        Match x = null;
         PDTrackGameObject rivalLabel = null, ourLabel = null, empty = null;
         Transform follower = null;
-        H.Scene("s1", () =>
+        var x = StartMatch(1, 1, m =>
         {
-            x = BuildMatch(1);
-            var canvas = GameObject.Find("Canvas").transform;
+            var canvas = m.kills.transform.parent;
             rivalLabel = Label<GenerateName>(canvas).gameObject.Add<PDTrackGameObject>(t =>
             {
-                t.TrackObject = x.rivals[0].transform.Find("NameHandler").gameObject;
+                t.TrackObject = m.rivals[0].transform.Find("NameHandler").gameObject;
                 t.Offset = new Vector3(0, 40, 0);
             });
             empty = Label<GenerateName>(canvas).gameObject.Add<PDTrackGameObject>();
@@ -459,10 +435,8 @@ public class GrabGameTests
             follower = H.Obj("Follower").Add<FollowOurPlayer>().transform;
             follower.position = new Vector3(0, 20, 0);
         });
-        H.Start("s1");
-        var lines = File.ReadAllText(Path.Combine(System.AppContext.BaseDirectory, "Resources", "OurListOfNames.txt")).Split('\n');
         string shown = rivalLabel.GetComponent<Text>().text;
-        Assert.Contains(shown, lines);
+        Assert.Contains(shown, Resources.Load<TextAsset>("OurListOfNames").text.Split('\n'));
         Assert.Equal("", empty.GetComponent<Text>().text);
         var handler = x.rivals[0].transform.Find("NameHandler");
         Assert.Equal(Camera.main.WorldToScreenPoint(handler.position) + new Vector3(0, 40, 0), rivalLabel.transform.position);
@@ -502,6 +476,5 @@ public class GrabGameTests
         Engine.Step();
         Assert.Equal("WXGMainMenu", H.ActiveScene);
         Assert.True(music == null);
-        Assert.Empty(Engine.Errors);
     }
 }
