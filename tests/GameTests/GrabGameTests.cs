@@ -129,6 +129,7 @@ public class GrabGameTests
         Engine.Step();
     }
 
+    // Falls off the arena: the stand-in has no gravity, so the host places the body below it.
     static void Drop(Component c)
     {
         c.transform.position = new Vector3(0, -5, 0);
@@ -297,7 +298,7 @@ public class GrabGameTests
         var x = StartMatch(2);
         var p = Player;
         var (a, b) = (x.rivals[0], x.rivals[1]);
-        Random.InitState(1);
+        Random.InitState(1); // rolls 1: no grab
         p.SendMessage("OnCollisionEnter", Touch(a));
         Assert.False(p.HaveSomethingInTheHand);
         b.SendMessage("OnCollisionEnter", Touch(a));
