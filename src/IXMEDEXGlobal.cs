@@ -99,6 +99,7 @@ public class IXMEDEXGlobal : MonoBehaviour {
         {
 
             timer = 115;
+            Alliance = Enemy = 0;
             starttimert();
 
             for (int i = 1; i < StartingchildinTeamScene; i++)
