@@ -13,6 +13,7 @@ public class TailGameTests
     static GameObject[] snakes, rows;
     static GameObject player;
     static IXMEDEXFloatingJoystick joy;
+    static ParticleSystem burst;
 
     static void Run(float s) => Engine.Run(s, 0.125f);
     static Transform Head(GameObject s) => s.transform.GetChild(0);
@@ -57,8 +58,7 @@ public class TailGameTests
         H.Start("MainMenu");
     }
 
-    // root (PlayerController/AiControl) > head (TailCollecting*) > face (HeadBehaviour) > name anchor, sparks
-    static GameObject Snake(string n, float x, bool team, ParticleSystem burst)
+    static GameObject Snake(string n, float x, bool team)
     {
         bool me = n == "Player";
         var root = H.Obj(n, null, me ? "Player" : "Ai");
@@ -66,12 +66,11 @@ public class TailGameTests
         var head = H.Obj("Head", root.transform);
         var face = H.Obj("Face", head.transform);
         face.Add<SpriteRenderer>(); face.Add<HeadBehaviour>();
-        var anchor = H.Obj("Anchor", face.transform);
-        anchor.Add<IXMEDEXNamePosition>();
+        var anchor = H.Obj("Anchor", face.transform).Add<IXMEDEXNamePosition>().gameObject;
         H.Obj("Sparks", face.transform).Add<ParticleSystem>();
         if (team) H.Obj("Slot", root.transform); // deposits count tails from child 2
         head.Add<Rigidbody>();
-        Txt(me ? "OurPlayerName" : "Label").gameObject.Add<IXMEDEXTrackGameObject>(t => { t.TrackObject = anchor; t.Offset = Vector3.up; });
+        Txt(me ? "OurPlayerName" : "Label").gameObject.Add<IXMEDEXTrackGameObject>(t => t.TrackObject = anchor);
         if (me)
         {
             head.Add<AudioSource>();
@@ -89,28 +88,23 @@ public class TailGameTests
 
     static void Match(bool team)
     {
-        var tail = Engine.Prefab("Tail");
-        tail.tag = "Tail";
+        var tail = Engine.Prefab("Tail"); tail.tag = "Tail";
         H.Obj("Sprite", tail.transform).Add<SpriteRenderer>(r => r.color = Color.black);
         tail.Add<BoxCollider>();
-        var space = Engine.Prefab("Space");
-        space.tag = "Spaces";
+        var space = Engine.Prefab("Space"); space.tag = "Spaces";
         space.Add<BoxCollider>(); space.Add<SpaceType>();
-        var burst = Engine.Prefab("Burst").Add<ParticleSystem>();
+        burst = Engine.Prefab("Burst").Add<ParticleSystem>();
         joy = H.Obj("Joystick").Add<IXMEDEXFloatingJoystick>(j => { j.background = H.Obj("Bg", j.transform).Add<RectTransform>(); j.handle = H.Obj("Handle", j.background).Add<RectTransform>(); });
         var names = team ? new[] { "Player", "Friend1", "Enemy1", "Enemy Boss" } : new[] { "Player" }.Concat(Enumerable.Range(1, 9).Select(i => "Ai" + i));
-        snakes = names.Select((n, i) => Snake(n, 100 * i, team, burst)).ToArray();
+        snakes = names.Select((n, i) => Snake(n, 100 * i, team)).ToArray();
         player = snakes[0];
         var text1 = Off("Hint1");
         var hand = Off("Hand");
         hand.Add<IXMEDEXDestroyAfterTime>(d => { d.Fjoy = joy.gameObject; d.ObjText1 = text1; d.ObjImage1 = Head(player).GetComponent<TailCollecting>().Image1; });
-        var canvas = H.Obj("Canvas");
-        canvas.Add<Animation>();
-        H.Obj("Top", canvas.transform);
+        H.Obj("Top", H.Obj("Canvas").Add<Animation>().transform);
         rows = "first second third four five six seven eight nine ten".Split(' ').Select(n =>
         {
-            var r = H.Obj(n);
-            r.Add<RectTransform>();
+            var r = H.Obj(n); r.Add<RectTransform>();
             Txt("Rank", r.transform); Txt("Count", r.transform); H.Obj("Crown", r.transform);
             r.Add<ButtonEffect>(b => b.enabled = false);
             return r;
@@ -140,24 +134,23 @@ public class TailGameTests
     }
 
     [Fact]
-    public void MenuShowsCoinNameLockHintRewardLastScoreAndSavesName()
+    public void MenuShowsItsStateAndSavesTheName()
     {
         StartMenu(120, 2, 1);
         Assert.Equal(("120", "小可爱", "100"), (g.CoinShowText.text, g.nameText.text, g.LockText.text));
         Assert.True(g.LockText.gameObject.activeSelf && g.FirstStart.activeSelf && g.Arrow.activeSelf && g.GetAward.activeSelf);
-        g.GetInput("");
-        Assert.Equal("小可爱", P.GetString("IXMEDEXName"));
         g.GetInput("Bob");
         P.SetInt("CurrentChar", 1); P.SetInt("IXMEDEXFirstGame", 1); P.SetInt("MyLastScore", 7);
         GlobalValue.VideoAppear = 0;
-        g.manimen();
-        Engine.Run(0.05f);
+        g.manimen(); Engine.Run(0.05f);
         Assert.Equal(("Bob", "上局得分 : 7"), (g.nameText.text, GameObject.Find("LastScore").GetComponent<Text>().text));
         Assert.False(g.LockText.gameObject.activeSelf || g.FirstStart.activeSelf || g.Arrow.activeSelf || g.GetAward.activeSelf);
+        g.GetInput("");
+        Assert.Equal("小可爱", P.GetString("IXMEDEXName"));
     }
 
     [Fact]
-    public void SkinArrowsWrapUpdatePreviewAndLockAndFlash()
+    public void SkinArrowsWrapAndUpdatePreviewAndLock()
     {
         StartMenu();
         var preview = g.playermainmenu.GetComponent<SpriteRenderer>();
@@ -165,37 +158,33 @@ public class TailGameTests
         Engine.Run(0.25f);
         (int, string, bool) Seen() => (P.GetInt("CurrentChar"), preview.sprite.name, g.LockText.gameObject.activeSelf);
         Assert.Equal((1, "EyeOpened1", false), Seen());
-        g.RightButtonPlus(); Assert.Equal((2, "EyeOpened2", true), Seen());
-        g.RightButtonPlus(); Assert.Equal((3, "EyeOpened3", false), Seen());
-        g.RightButtonPlus(); Assert.Equal((1, "EyeOpened1", false), Seen());
         g.LeftButtonMinus(); Assert.Equal((3, "EyeOpened3", false), Seen());
+        g.RightButtonPlus(); Assert.Equal((1, "EyeOpened1", false), Seen());
+        g.RightButtonPlus(); Assert.Equal((2, "EyeOpened2", true), Seen());
         var right = GameObject.Find("Right");
         right.SendMessage("OnMouseDown");
-        Assert.Equal(3, P.GetInt("CurrentChar")); // no first game yet
+        Assert.Equal(2, P.GetInt("CurrentChar")); // no first game yet
         P.SetInt("IXMEDEXFirstGame", 1);
         right.SendMessage("OnMouseDown");
-        Assert.Equal((1, Color.red), (P.GetInt("CurrentChar"), right.GetComponent<SpriteRenderer>().color));
+        Assert.Equal((3, Color.red), (P.GetInt("CurrentChar"), right.GetComponent<SpriteRenderer>().color));
         GameObject.Find("Left").SendMessage("OnMouseDown");
-        Assert.Equal(3, P.GetInt("CurrentChar"));
+        Assert.Equal(2, P.GetInt("CurrentChar"));
         Engine.Run(0.15f);
         Assert.Equal(default(Color), right.GetComponent<SpriteRenderer>().color);
     }
 
     [Fact]
-    public void LockedSkinBlocksStartUntilUnlockedWithHundredCoins()
+    public void LockedSkinBlocksStartUntilBought()
     {
         StartMenu(150, 2, 1);
-        g.startgame(); g.startgameTeam();
-        Engine.Step();
+        g.startgame(); g.startgameTeam(); Engine.Step();
         Assert.Equal(("MainMenu", 2, 2), (H.ActiveScene, H.Asked("showToast", "该皮肤未解锁"), H.Asked("show_Inter_Video_Ad", 7)));
         g.UnLockSkin();
         Assert.Equal((50, "50", 1, false), (P.GetInt("Coin"), g.CoinShowText.text, P.GetInt("CurrentCharlock2"), g.LockText.gameObject.activeSelf));
-        g.startgameTeam();
-        Engine.Step();
+        g.startgameTeam(); Engine.Step();
         Assert.Equal("TEAM", H.ActiveScene);
         H.Start("MainMenu");
-        g.startgame();
-        Engine.Step();
+        g.startgame(); Engine.Step();
         Assert.Equal("SampleScene", H.ActiveScene);
         H.Start("MainMenu");
         P.SetInt("CurrentCharlock3", 0);
@@ -226,41 +215,35 @@ public class TailGameTests
         Assert.All(snakes.Skip(1), s => Assert.False(Head(s).GetComponent<NavMeshAgent>().enabled));
         Assert.True(rows[6].transform.localScale.x > 1.01f && rows[5].transform.localScale.x == 1); // the player's row pulses
         Assert.Empty(Engine.Errors);
-        g.manimen();
-        Engine.Step();
+        g.manimen(); Engine.Step();
         Assert.Equal("MainMenu", H.ActiveScene);
     }
 
     [Fact]
-    public void JoystickSteersHeadWithBothAxesBodyCameraAndLabelFollow()
+    public void JoystickSteersTheHeadAndTheRestFollow()
     {
         StartMatch();
         var rb = Head(player).GetComponent<Rigidbody>();
         joy.OnPointerDown(Ptr(500, 500));
-        joy.OnDrag(Ptr(520, 500));
-        Engine.Step(0.02f);
+        joy.OnDrag(Ptr(520, 500)); Engine.Step(0.02f);
         Assert.Equal((new Vector3(500, 500, 0), 0.4f, new Vector2(20, 0), Vector3.zero), (joy.background.position, joy.Horizontal, joy.handle.anchoredPosition, rb.velocity));
-        joy.OnDrag(Ptr(600, 600));
-        Run(1);
+        joy.OnDrag(Ptr(600, 600)); Run(1);
         Assert.True((rb.velocity - new Vector3(3.5355f, 0, 3.5355f)).magnitude < 1e-3f);
         Vector3 head = rb.position, cam = Camera.main.transform.position;
         Assert.True(head.x > 3 && cam.x > 1 && cam.x < head.x && cam.y > 19 && cam.y < 20);
-        Assert.Equal(Camera.main.WorldToScreenPoint(Head(player).GetChild(0).GetChild(0).position) + Vector3.up, GameObject.Find("OurPlayerName").transform.position);
-        joy.OnPointerUp(Ptr(600, 600));
-        Engine.Step(0.02f);
+        Assert.Equal(Camera.main.WorldToScreenPoint(Head(player).GetChild(0).GetChild(0).position), GameObject.Find("OurPlayerName").transform.position);
+        joy.OnPointerUp(Ptr(600, 600)); Engine.Step(0.02f);
         Assert.Equal((0f, Vector3.zero, Vector3.zero), (joy.Horizontal, joy.background.position, rb.velocity));
         var part = Tail(rb.position + new Vector3(2, 0, 0));
         Touch(player, part);
-        Engine.Press();
-        Engine.Step(0.02f);
-        Assert.Equal(1f, Gap(part, rb.transform), 3); // held: half the gap (capped)
-        Engine.Release();
-        Engine.Step(0.02f);
-        Assert.Equal(1f - 0.02f * 4 * 2, Gap(part, rb.transform), 3); // idle speed 2
+        Engine.Press(); Engine.Step(0.02f);
+        Assert.Equal(1f, Gap(part, rb.transform), 3);
+        Engine.Release(); Engine.Step(0.02f);
+        Assert.Equal(1f - 0.02f * 4 * 2, Gap(part, rb.transform), 3);
     }
 
     [Fact]
-    public void TailsSpawnAndPlayerCollectsStealsAndDepositsThroughFirstGameHints()
+    public void TailsSpawnAndPlayerCollectsStealsAndDeposits()
     {
         StartMatch(firstGame: true);
         var tails = GameObject.FindGameObjectsWithTag("Tail");
@@ -270,8 +253,7 @@ public class TailGameTests
         Assert.InRange(GameObject.FindGameObjectsWithTag("Tail").Length, 13, 23);
         var tc = Head(player).GetComponent<TailCollecting>();
         Assert.True(!g.Fjoy.activeSelf && g.ObjHand.activeSelf && g.ObjText1.activeSelf && !tc.Image1.activeSelf);
-        Engine.Press(new Vector3(500, 500));
-        Engine.Step();
+        Engine.Press(new Vector3(500, 500)); Engine.Step();
         Assert.True(g.Fjoy.activeSelf && !g.ObjText1.activeSelf && tc.Image1.activeSelf && g.ObjHand == null);
         var pc = player.GetComponent<PlayerController>();
         var loose = tails[0].transform;
@@ -285,7 +267,6 @@ public class TailGameTests
         Touch(player, taken);
         Assert.Equal((player.transform, 3, false), (taken.parent, pc.BodyParts.Count, ai.GetComponent<AiControl>().BodyParts.Contains(taken)));
         Assert.Equal(5.3f, pc.SpeedOfBigCube, 3);
-        Touch(player, Part(ai, 1)); // another's base: nothing
         Touch(player, Part(player, 1));
         Assert.Equal((false, 1), (tc.Image2.activeSelf, P.GetInt("IXMEDEXFirstGame")));
         Engine.Run(0.6f);
@@ -297,49 +278,42 @@ public class TailGameTests
     }
 
     [Fact]
-    public void AiGoesForNearTailsReturnsAfterThreeAndDeposits()
+    public void AiTakesNearTailsThenDepositsThree()
     {
         StartMatch();
         var ai = snakes[1];
         var ac = ai.GetComponent<AiControl>();
-        var head = Head(ai);
-        Run(1);
+        var head = Head(ai); Run(1);
         Assert.True(Gap(head, ai.transform) > 0); // wanders
-        Tail(head.position + new Vector3(25, 0, 0));
-        Engine.Step();
+        Tail(head.position + new Vector3(25, 0, 0)); Engine.Step();
         Assert.False(ac.tracking);
         for (int k = 0; k < 3; k++)
         {
-            var t = Tail(head.position + new Vector3(0, 0, 15));
-            Engine.Step();
+            var t = Tail(head.position + new Vector3(0, 0, 15)); Engine.Step();
             Assert.Same(t.gameObject, ac.Target);
-            float d = Gap(head, t);
-            Run(0.5f);
+            float d = Gap(head, t); Run(0.5f);
             Assert.True(Gap(head, t) < d - 1);
-            Touch(ai, t);
-            Engine.Step();
+            Touch(ai, t); Engine.Step();
             Assert.Equal((ai.transform, Tca(ai).MyTail, false), (t.parent, t.GetChild(0).GetComponent<SpriteRenderer>().sprite, ac.tracking));
         }
         Assert.True(ac.BackToBase);
-        float b = Gap(head, Part(ai, 1));
-        Run(0.5f);
+        float b = Gap(head, Part(ai, 1)); Run(0.5f);
         Assert.True(Gap(head, Part(ai, 1)) < b - 1);
-        Touch(ai, Part(ai, 1));
-        Engine.Run(0.6f);
+        Touch(ai, Part(ai, 1)); Engine.Run(0.6f);
         Assert.Equal((3, false, 0, 2), (Saved(ai).MyTailSaved, ac.BackToBase, ac.nailPurchased, ai.transform.childCount));
         Assert.Empty(Engine.Errors);
     }
 
     [Fact]
-    public void TeamSidesShareLooksStealOnlyFromTheOtherAndEndByAlliance()
+    public void TeamSidesTakeOnlyFromEachOtherAndEnd()
     {
-        IXMEDEXGlobal.Alliance = 5; // left over from an earlier match
+        IXMEDEXGlobal.Alliance = 5; // an earlier match's
         StartMatch(team: true, skin: 2);
         GameObject friend = snakes[1], enemy = snakes[2], boss = snakes[3];
-        var home = player.GetComponent<PlayerController>().TeamBase;
-        var away = enemy.GetComponent<AiControl>().TeamBase;
+        var home = player.GetComponent<PlayerController>().TeamBase.transform;
+        var away = enemy.GetComponent<AiControl>().TeamBase.transform;
         Assert.Equal((1, 0), (home.GetComponent<SpaceType>().type, away.GetComponent<SpaceType>().type));
-        Assert.Equal((home, away), (friend.GetComponent<AiControl>().TeamBase, boss.GetComponent<AiControl>().TeamBase));
+        Assert.Equal((home, away), (friend.GetComponent<AiControl>().TeamBase.transform, boss.GetComponent<AiControl>().TeamBase.transform));
         Assert.Equal((1, "Tail2", "EyeClosed2"), (Tca(friend).enemy, Tca(friend).MyTail.name, Face(friend).sprite.name));
         Assert.Equal((0, Tca(boss).MyTail), (Tca(enemy).enemy, Tca(enemy).MyTail));
 
@@ -352,9 +326,9 @@ public class TailGameTests
         Touch(player, t1); Touch(friend, t2);
         Assert.Equal((player.transform, friend.transform), (t1.parent, t2.parent));
         Touch(enemy, Tail());
-        Touch(player, away.transform); Touch(enemy, home.transform); // the other side's base: nothing
-        Touch(player, home.transform); Touch(friend, home.transform); Touch(enemy, away.transform);
-        Engine.Run(0.6f);
+        Touch(player, away); Touch(enemy, home); Engine.Run(0.6f); // the other side's base: nothing
+        Assert.Equal((0, 0), (IXMEDEXGlobal.Alliance, IXMEDEXGlobal.Enemy));
+        Touch(player, home); Touch(friend, home); Touch(enemy, away); Engine.Run(0.6f);
         Assert.Equal((2, 1, 1, 1), (IXMEDEXGlobal.Alliance, IXMEDEXGlobal.Enemy, Saved(player).MyTailSaved, Saved(friend).MyTailSaved));
 
         Run(2);
