@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -25,10 +26,11 @@ public enum MNJoystickMode
 
 // The on-screen stick's base: the pointer handlers turn a press and drag into inputVector, which the
 // players read as Horizontal and Vertical; ClampJoystick keeps only the axis that the mode allows.
-public abstract class Joystick : MonoBehaviour, IDragHandler, IPointerUpHandler, IPointerDownHandler
+// Each stick family has its own mode enum above (AllAxis, Horizontal, Vertical in that order).
+public abstract class JoystickBase<TMode> : MonoBehaviour, IDragHandler, IPointerUpHandler, IPointerDownHandler where TMode : Enum
 {
     public float handleLimit = 1f;
-    public JoystickMode joystickMode = JoystickMode.AllAxis;
+    public TMode joystickMode = default(TMode);
     protected Vector2 inputVector = Vector2.zero;
     public RectTransform background;
     public RectTransform handle;
@@ -50,89 +52,26 @@ public abstract class Joystick : MonoBehaviour, IDragHandler, IPointerUpHandler,
 
     protected void ClampJoystick()
     {
-        if (joystickMode == JoystickMode.Horizontal)
+        string mode = joystickMode.ToString();
+        if (mode == "Horizontal")
         {
             inputVector = new Vector2(inputVector.x, 0f);
         }
-        if (joystickMode == JoystickMode.Vertical)
+        if (mode == "Vertical")
         {
             inputVector = new Vector2(0f, inputVector.y);
         }
     }
 }
 
-// The on-screen stick's base: the pointer handlers turn a press and drag into inputVector, which the
-// players read as Horizontal and Vertical; ClampJoystick keeps only the axis that the mode allows.
-public abstract class sixJoystick : MonoBehaviour, IDragHandler, IPointerUpHandler, IPointerDownHandler
+public abstract class Joystick : JoystickBase<JoystickMode>
 {
-    public float handleLimit = 1f;
-    public sixJoystickMode joystickMode = sixJoystickMode.AllAxis;
-    protected Vector2 inputVector = Vector2.zero;
-    public RectTransform background;
-    public RectTransform handle;
-
-    public float Horizontal { get { return inputVector.x; } }
-    public float Vertical { get { return inputVector.y; } }
-
-    public virtual void OnDrag(PointerEventData eventData)
-    {
-    }
-
-    public virtual void OnPointerDown(PointerEventData eventData)
-    {
-    }
-
-    public virtual void OnPointerUp(PointerEventData eventData)
-    {
-    }
-
-    protected void ClampJoystick()
-    {
-        if (joystickMode == sixJoystickMode.Horizontal)
-        {
-            inputVector = new Vector2(inputVector.x, 0f);
-        }
-        if (joystickMode == sixJoystickMode.Vertical)
-        {
-            inputVector = new Vector2(0f, inputVector.y);
-        }
-    }
 }
 
-// The on-screen stick's base: the pointer handlers turn a press and drag into inputVector, which the
-// players read as Horizontal and Vertical; ClampJoystick keeps only the axis that the mode allows.
-public abstract class MNJoystick : MonoBehaviour, IDragHandler, IPointerUpHandler, IPointerDownHandler
+public abstract class sixJoystick : JoystickBase<sixJoystickMode>
 {
-    public float handleLimit = 1f;
-    public MNJoystickMode joystickMode = MNJoystickMode.AllAxis;
-    protected Vector2 inputVector = Vector2.zero;
-    public RectTransform background;
-    public RectTransform handle;
+}
 
-    public float Horizontal { get { return inputVector.x; } }
-    public float Vertical { get { return inputVector.y; } }
-
-    public virtual void OnDrag(PointerEventData eventData)
-    {
-    }
-
-    public virtual void OnPointerDown(PointerEventData eventData)
-    {
-    }
-
-    public virtual void OnPointerUp(PointerEventData eventData)
-    {
-    }
-
-    protected void ClampJoystick()
-    {
-        if (joystickMode == MNJoystickMode.Horizontal)
-        {
-            inputVector = new Vector2(inputVector.x, 0f);
-        }
-        if (joystickMode == MNJoystickMode.Vertical)
-        {
-            inputVector = new Vector2(0f, inputVector.y);
-        }
-    }
+public abstract class MNJoystick : JoystickBase<MNJoystickMode>
+{
 }
