@@ -8,7 +8,7 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public class AndroidJavaObject : IDisposable
+    public class AndroidJavaObject
     {
         /// <summary>Every call that reached the activity: method name and arguments.</summary>
         public static readonly List<(string method, object[] args)> Calls = new List<(string, object[])>();
@@ -24,10 +24,8 @@ namespace UnityEngine
             OnCall?.Invoke(methodName, args);
             if (methodName == "showToast") Console.WriteLine("toast: " + string.Join(" ", args));
         }
-        public T Call<T>(string methodName, params object[] args) { Call(methodName, args); return default; }
         public T GetStatic<T>(string fieldName) where T : class =>
             typeof(T) == typeof(AndroidJavaObject) ? (T)(object)new AndroidJavaObject(fieldName) : null;
-        public void Dispose() { }
 
         /// <summary>How many times the activity was asked for the method, with these arguments when given.</summary>
         public static int Count(string method, params object[] args) =>

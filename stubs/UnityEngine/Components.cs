@@ -12,9 +12,7 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         public float orthographicSize = 5f;
-        public float fieldOfView = 60f;
         public bool orthographic;
-        public Color backgroundColor;
 
         /// <summary>The enabled camera tagged MainCamera.</summary>
         public static Camera main => FindObjectsOfType<Camera>().FirstOrDefault(c => c.enabled && c.CompareTag("MainCamera"));
@@ -32,43 +30,26 @@ namespace UnityEngine
             Vector3 s = WorldToScreenPoint(p);
             return new Vector3(s.x / Screen.width, s.y / Screen.height, s.z);
         }
-        public Vector3 ScreenToWorldPoint(Vector3 s)
-        {
-            Vector3 c = transform.position;
-            return new Vector3((s.x - Screen.width / 2f) / PixelsPerUnit + c.x, c.y - s.z, (s.y - Screen.height / 2f) / PixelsPerUnit + c.z);
-        }
         public Ray ScreenPointToRay(Vector3 s)
         {
-            Vector3 w = ScreenToWorldPoint(new Vector3(s.x, s.y, 0));
-            return new Ray(w, Vector3.down);
+            Vector3 c = transform.position;
+            return new Ray(new Vector3((s.x - Screen.width / 2f) / PixelsPerUnit + c.x, c.y, (s.y - Screen.height / 2f) / PixelsPerUnit + c.z), Vector3.down);
         }
     }
 
-    public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
     public enum ForceMode2D { Force, Impulse }
     [Flags] public enum RigidbodyConstraints { None = 0, FreezePositionY = 4, FreezeRotationX = 16, FreezeRotationY = 32, FreezeRotationZ = 64, FreezeRotation = 112, FreezeAll = 126 }
 
     public class Rigidbody : Component
     {
         public Vector3 velocity, angularVelocity;
-        public bool isKinematic, useGravity = true;
-        public float mass = 1f, drag, angularDrag;
+        public bool isKinematic;
         public RigidbodyConstraints constraints;
-        public Vector3 position { get => transform.position; set => transform.position = value; }
-        public void AddForce(Vector3 force) => AddForce(force, ForceMode.Force);
-        public void AddForce(Vector3 force, ForceMode mode)
-        {
-            switch (mode)
-            {
-                case ForceMode.Force: velocity += force * Time.fixedDeltaTime / mass; break;
-                case ForceMode.Acceleration: velocity += force * Time.fixedDeltaTime; break;
-                case ForceMode.Impulse: velocity += force / mass; break;
-                default: velocity += force; break;
-            }
-        }
+        public Vector3 position => transform.position;
+        /// <summary>A force over one fixed step, on a mass of 1.</summary>
+        public void AddForce(Vector3 force) => velocity += force * Time.fixedDeltaTime;
         public void AddForce(float x, float y, float z) => AddForce(new Vector3(x, y, z));
         public void MovePosition(Vector3 p) => transform.position = p;
-        public void MoveRotation(Quaternion q) => transform.rotation = q;
         internal void Integrate()
         {
             if (!isKinematic && gameObject.activeInHierarchy) transform.position += velocity * Time.fixedDeltaTime;
@@ -80,21 +61,15 @@ namespace UnityEngine
         }
     }
 
-    public enum RigidbodyType2D { Dynamic, Kinematic, Static }
-
     public class Rigidbody2D : Component
     {
         public Vector2 velocity;
-        public float angularVelocity, gravityScale = 1f, mass = 1f;
+        public float angularVelocity;
         public bool isKinematic;
-        public RigidbodyType2D bodyType;
-        public Vector2 position { get => transform.position; set => transform.position = new Vector3(value.x, value.y, transform.position.z); }
-        public void AddForce(Vector2 force) => AddForce(force, ForceMode2D.Force);
-        public void AddForce(Vector2 force, ForceMode2D mode) => velocity += mode == ForceMode2D.Force ? force * Time.fixedDeltaTime / mass : force / mass;
-        public void MovePosition(Vector2 p) => position = p;
+        public void AddForce(Vector2 force, ForceMode2D mode) => velocity += mode == ForceMode2D.Force ? force * Time.fixedDeltaTime : force;
         internal void Integrate()
         {
-            if (!isKinematic && bodyType == RigidbodyType2D.Dynamic && gameObject.activeInHierarchy)
+            if (!isKinematic && gameObject.activeInHierarchy)
                 transform.position += (Vector3)(velocity * Time.fixedDeltaTime);
         }
     }
@@ -103,8 +78,6 @@ namespace UnityEngine
     {
         bool on = true;
         public bool enabled { get => on; set => on = value; }
-        public bool isTrigger;
-        public Rigidbody attachedRigidbody => GetComponentInParent<Rigidbody>();
         public virtual Bounds bounds => new Bounds(transform.position, transform.lossyScale);
     }
     public class BoxCollider : Collider
@@ -132,15 +105,9 @@ namespace UnityEngine
         public float radius = 0.5f, height = 2f;
         public override Bounds bounds => new Bounds(transform.TransformPoint(center), Vector3.Scale(new Vector3(2 * radius, height, 2 * radius), transform.lossyScale));
     }
-    public class MeshCollider : Collider { public bool convex; }
 
-    public class Collider2D : Behaviour
-    {
-        public bool isTrigger;
-        public Rigidbody2D attachedRigidbody => GetComponentInParent<Rigidbody2D>();
-    }
-    public class BoxCollider2D : Collider2D { public Vector2 size = Vector2.one, offset; }
-    public class CircleCollider2D : Collider2D { public float radius = 0.5f; public Vector2 offset; }
+    public class Collider2D : Behaviour { }
+    public class BoxCollider2D : Collider2D { }
     public class PolygonCollider2D : Collider2D { }
 
     public struct ContactPoint { public Vector3 point, normal; }
@@ -153,9 +120,7 @@ namespace UnityEngine
         public Collision(Collider other, params ContactPoint[] contacts) { collider = other; this.contacts = contacts; }
         public GameObject gameObject => collider.gameObject;
         public Transform transform => collider.transform;
-        public Rigidbody rigidbody => collider.attachedRigidbody;
         public ContactPoint[] contacts { get; }
-        public Vector3 relativeVelocity;
     }
     public class Collision2D
     {
@@ -163,9 +128,7 @@ namespace UnityEngine
         public Collision2D(Collider2D other, params ContactPoint2D[] contacts) { collider = other; this.contacts = contacts; }
         public GameObject gameObject => collider.gameObject;
         public Transform transform => collider.transform;
-        public Rigidbody2D rigidbody => collider.attachedRigidbody;
         public ContactPoint2D[] contacts { get; }
-        public Vector2 relativeVelocity;
     }
 
     public struct RaycastHit
@@ -182,8 +145,6 @@ namespace UnityEngine
         public static implicit operator int(LayerMask m) => m.value;
         public static implicit operator LayerMask(int v) => new LayerMask { value = v };
     }
-
-    public enum QueryTriggerInteraction { UseGlobal, Ignore, Collide }
 
     public static class Physics
     {
@@ -218,7 +179,6 @@ namespace UnityEngine
     {
         public Avatar avatar;
         public float speed = 1f;
-        public RuntimeAnimatorController runtimeAnimatorController;
         readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
         public void SetInteger(string name, int value) => parameters[name] = value;
         public int GetInteger(string name) => parameters.TryGetValue(name, out var v) && v is int i ? i : 0;
@@ -226,16 +186,12 @@ namespace UnityEngine
         public bool GetBool(string name) => parameters.TryGetValue(name, out var v) && v is bool b && b;
         public void SetFloat(string name, float value) => parameters[name] = value;
         public float GetFloat(string name) => parameters.TryGetValue(name, out var v) && v is float f ? f : 0;
-        public void SetTrigger(string name) => parameters[name] = true;
-        public void Play(string stateName) => parameters["state:"] = stateName;
     }
-    public class RuntimeAnimatorController : Object { }
 
     public class Animation : Behaviour
     {
         public bool isPlaying { get; private set; }
         public bool Play() => isPlaying = true;
-        public bool Play(string name) => isPlaying = true;
         public void Stop() => isPlaying = false;
     }
 
@@ -251,8 +207,6 @@ namespace UnityEngine
         public class MainModule
         {
             public ParticleSystemMinMaxGradient startColor = Color.white;
-            public float duration = 5f;
-            public bool loop = true;
         }
         public struct MinMaxGradient
         {
@@ -268,40 +222,27 @@ namespace UnityEngine
         public void Play(bool withChildren) => isPlaying = true;
         public void Stop() => Stop(true);
         public void Stop(bool withChildren) => isPlaying = false;
-        public void Pause() => isPlaying = false;
-        public void Clear() { }
         /// <summary>Particles are alive while the system plays.</summary>
         public bool IsAlive() => IsAlive(true);
         public bool IsAlive(bool withChildren) => isPlaying;
     }
 
-    public class AudioClip : Object { }
     public class AudioSource : Behaviour
     {
-        public AudioClip clip;
-        public float volume = 1f, pitch = 1f;
-        public bool mute, loop, playOnAwake = true;
+        public float volume = 1f;
         public bool isPlaying { get; private set; }
         public void Play() => isPlaying = true;
         public void Stop() => isPlaying = false;
-        public void Pause() => isPlaying = false;
-        public void PlayOneShot(AudioClip c) { }
-        public void PlayOneShot(AudioClip c, float volumeScale) { }
     }
-    public class AudioListener : Behaviour { public static float volume = 1f; }
 
     public class Texture : Object { }
     public class Texture2D : Texture { }
-    public class Sprite : Object { public Texture2D texture; }
+    public class Sprite : Object { }
 
     public class Material : Object
     {
         public Color color = Color.white;
         public Texture mainTexture;
-        public Material() { }
-        public Material(Material source) { color = source.color; mainTexture = source.mainTexture; }
-        public void SetColor(string name, Color value) { if (name == "_Color") color = value; }
-        public Color GetColor(string name) => color;
     }
 
     public class Renderer : Component
@@ -310,20 +251,13 @@ namespace UnityEngine
         public bool enabled { get => on; set => on = value; }
         Material mat = new Material();
         public Material material { get => mat; set => mat = value; }
-        public Material sharedMaterial { get => mat; set => mat = value; }
-        public Material[] materials { get => new[] { mat }; set => mat = value.FirstOrDefault(); }
-        public int sortingOrder;
-        public Bounds bounds => new Bounds(transform.position, transform.lossyScale);
-        public bool isVisible => true;
     }
     public class MeshRenderer : Renderer { }
     public class SkinnedMeshRenderer : Renderer { }
-    public class LineRenderer : Renderer { }
     public class SpriteRenderer : Renderer
     {
         public Sprite sprite;
         public Color color = Color.white;
-        public bool flipX, flipY;
     }
 
     public struct JointMotor2D { public float motorSpeed, maxMotorTorque; }
@@ -332,15 +266,12 @@ namespace UnityEngine
     {
         public JointMotor2D motor;
         public JointAngleLimits2D limits;
-        public bool useMotor, useLimits;
-        public Rigidbody2D connectedBody;
     }
 
     public static class Gizmos
     {
         public static Color color;
         public static void DrawLine(Vector3 from, Vector3 to) { }
-        public static void DrawWireSphere(Vector3 center, float radius) { }
     }
 }
 
@@ -349,21 +280,14 @@ namespace UnityEngine.AI
     /// <summary>Walks straight to its destination at its speed; no mesh, no avoidance.</summary>
     public class NavMeshAgent : Behaviour
     {
-        public float speed = 3.5f, angularSpeed = 120f, acceleration = 8f, stoppingDistance, radius = 0.5f;
-        public bool updatePosition = true, updateRotation = true, isStopped, autoBraking = true;
+        public float speed = 3.5f;
+        public bool updatePosition = true, updateRotation = true, isStopped;
         Vector3 dest, next;
         bool hasPath, placed;
         public Vector3 velocity { get; set; }
         public Vector3 destination { get => dest; set => SetDestination(value); }
         public Vector3 nextPosition { get { Place(); return next; } set { next = value; placed = true; } }
-        public bool hasPathValue => hasPath;
-        public bool pathPending => false;
-        public bool isOnNavMesh => true;
-        public float remainingDistance => hasPath ? Vector3.Distance(Place(), dest) : 0;
         public bool SetDestination(Vector3 target) { Place(); dest = target; hasPath = true; return true; }
-        public void ResetPath() { hasPath = false; velocity = Vector3.zero; }
-        public bool Warp(Vector3 p) { transform.position = p; next = p; placed = true; return true; }
-        public void Move(Vector3 offset) { Place(); next += offset; if (updatePosition) transform.position = next; }
 
         Vector3 Place()
         {
@@ -378,7 +302,7 @@ namespace UnityEngine.AI
             if (!hasPath || isStopped) { velocity = Vector3.zero; return; }
             Vector3 to = dest - from;
             float left = to.magnitude;
-            if (left <= Math.Max(stoppingDistance, 1e-4f)) { velocity = Vector3.zero; return; }
+            if (left <= 1e-4f) { velocity = Vector3.zero; return; }
             float stepLen = Math.Min(left, speed * dt);
             Vector3 dir = to / left;
             velocity = dir * speed;
@@ -393,16 +317,14 @@ namespace UnityEngine.AI
     public struct NavMeshHit
     {
         public Vector3 position;
-        public bool hit;
     }
 
     public static class NavMesh
     {
-        public const int AllAreas = -1;
         /// <summary>The whole world is walkable: the point asked is the point found.</summary>
         public static bool SamplePosition(Vector3 sourcePosition, out NavMeshHit hit, float maxDistance, int areaMask)
         {
-            hit = new NavMeshHit { position = sourcePosition, hit = true };
+            hit = new NavMeshHit { position = sourcePosition };
             return true;
         }
     }

@@ -15,13 +15,10 @@ namespace UnityEngine
     public class YieldInstruction { }
     public class WaitForSeconds : YieldInstruction { internal float seconds; public WaitForSeconds(float seconds) { this.seconds = seconds; } }
     public class WaitForSecondsRealtime : YieldInstruction { internal float seconds; public WaitForSecondsRealtime(float time) { seconds = time; } }
-    public class WaitForEndOfFrame : YieldInstruction { }
-    public class WaitForFixedUpdate : YieldInstruction { }
 
     public class Coroutine : YieldInstruction
     {
         internal MonoBehaviour owner;
-        internal string method;
         internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         internal bool done;
         internal int steppedFrame = -1;
@@ -33,7 +30,7 @@ namespace UnityEngine
     {
         static readonly List<GameObject> objects = new List<GameObject>();
         static readonly List<Coroutine> routines = new List<Coroutine>();
-        static readonly List<(MonoBehaviour owner, string method, float at, float repeat)> invokes = new List<(MonoBehaviour, string, float, float)>();
+        static readonly List<(MonoBehaviour owner, string method, float at)> invokes = new List<(MonoBehaviour, string, float)>();
         static readonly List<(float at, Action act)> timers = new List<(float, Action)>();
         static readonly List<Object> destroyQueue = new List<Object>();
         static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
@@ -80,7 +77,7 @@ namespace UnityEngine
         }
 
         /// <summary>Builds objects without waking them; they wake together when the action ends.</summary>
-        public static void Build(Action build)
+        internal static void Build(Action build)
         {
             deferWake++;
             try { build(); } finally { deferWake--; }
@@ -123,7 +120,7 @@ namespace UnityEngine
         public static void Press(int button = 0) => Press(Input.mousePosition, button);
         public static void Release(int button = 0) { Input.up.Add(button); Input.held.Remove(button); }
         public static void SetAxis(string axis, float value) => Input.axes[axis] = value;
-        public static void SetKey(KeyCode key, bool held) { if (held) { Input.keys.Add(key); Input.keysDown.Add(key); } else Input.keys.Remove(key); }
+        public static void SetKey(KeyCode key, bool held) { if (held) Input.keys.Add(key); else Input.keys.Remove(key); }
 
         internal static IEnumerable<GameObject> Live() => objects.Where(g => !g.destroyed).ToList();
 
@@ -227,7 +224,7 @@ namespace UnityEngine
                     else if (m.awoken)
                     {
                         if (m.enabled) Call(m, "OnDisable", null);
-                        StopRoutines(m, r => true);
+                        StopRoutines(m);
                     }
                 }
             }
@@ -259,8 +256,8 @@ namespace UnityEngine
                 {
                     if (m.enabled && m.gameObject.activeInHierarchy) Call(m, "OnDisable", null);
                     Call(m, "OnDestroy", null);
-                    StopRoutines(m, r => true);
-                    CancelInvokes(m, null);
+                    StopRoutines(m);
+                    invokes.RemoveAll(i => i.owner == (object)m);
                 }
                 c.destroyed = true;
                 if (!(c is Transform)) c.go.components.Remove(c);
@@ -346,7 +343,7 @@ namespace UnityEngine
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
                     if (bookkeeping.Contains(f.Name) || f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute))) continue;
-                    if (!stubAssembly(t) && !f.IsPublic && !f.IsDefined(typeof(SerializeField))) continue;
+                    if (!stubAssembly(t) && !f.IsPublic) continue;
                     f.SetValue(to, Remap(f.GetValue(from), map));
                 }
         }
@@ -371,9 +368,9 @@ namespace UnityEngine
         }
 
         // ---- coroutines, Invoke and timers ----
-        internal static Coroutine StartRoutine(MonoBehaviour owner, IEnumerator routine, string method = null)
+        internal static Coroutine StartRoutine(MonoBehaviour owner, IEnumerator routine)
         {
-            var c = new Coroutine { owner = owner, method = method };
+            var c = new Coroutine { owner = owner };
             c.stack.Push(routine);
             if (!owner.gameObject.activeInHierarchy) { c.done = true; return c; }
             routines.Add(c);
@@ -409,7 +406,6 @@ namespace UnityEngine
                 case WaitForSeconds w: { float at = Time.time + w.seconds; return () => Time.time >= at - 1e-5f; }
                 case WaitForSecondsRealtime w: { float at = Time.realtimeSinceStartup + w.seconds; return () => Time.realtimeSinceStartup >= at - 1e-5f; }
                 case Coroutine other: return () => other.done;
-                case CustomYieldInstruction custom: return () => !custom.keepWaiting;
                 default: return () => Time.frameCount > frame;
             }
         }
@@ -424,17 +420,12 @@ namespace UnityEngine
             }
         }
 
-        internal static void StopRoutines(MonoBehaviour owner, Func<Coroutine, bool> which)
+        internal static void StopRoutines(MonoBehaviour owner)
         {
-            foreach (var c in routines.Where(r => r.owner == (object)owner && which(r)).ToList()) { c.done = true; routines.Remove(c); }
+            foreach (var c in routines.Where(r => r.owner == (object)owner).ToList()) { c.done = true; routines.Remove(c); }
         }
 
-        internal static void AddInvoke(MonoBehaviour owner, string method, float delay, float repeat) =>
-            invokes.Add((owner, method, Time.time + delay, repeat));
-        internal static void CancelInvokes(MonoBehaviour owner, string method) =>
-            invokes.RemoveAll(i => i.owner == (object)owner && (method == null || i.method == method));
-        internal static bool IsInvoking(MonoBehaviour owner, string method) =>
-            invokes.Any(i => i.owner == (object)owner && i.method == method);
+        internal static void AddInvoke(MonoBehaviour owner, string method, float delay) => invokes.Add((owner, method, Time.time + delay));
         internal static void Later(float at, Action act) => timers.Add((at, act));
 
         static void RunTimers()
@@ -445,45 +436,31 @@ namespace UnityEngine
                 if (i.owner.destroyed) { invokes.Remove(i); continue; }
                 if (Time.time < i.at - 1e-5f) continue;
                 invokes.Remove(i);
-                if (i.repeat > 0) invokes.Add((i.owner, i.method, i.at + i.repeat, i.repeat));
                 Call(i.owner, i.method, null);
             }
             foreach (var t in timers.Where(t => Time.time >= t.at - 1e-5f).ToList()) { timers.Remove(t); t.act(); }
         }
     }
 
-    public abstract class CustomYieldInstruction : IEnumerator
-    {
-        public abstract bool keepWaiting { get; }
-        public object Current => null;
-        public bool MoveNext() => keepWaiting;
-        public void Reset() { }
-    }
-
     public static class Time
     {
         public static float time { get; private set; }
         public static float deltaTime => inFixed ? fixedDeltaTime : scaledDelta;
-        public static float unscaledDeltaTime { get; private set; }
-        public static float unscaledTime => realtimeSinceStartup;
         public static float realtimeSinceStartup { get; private set; }
-        public static float fixedTime => fixedTimeValue;
         public static float fixedDeltaTime = 0.02f;
         public static float timeScale = 1f;
         public static int frameCount { get; private set; }
-        public static float smoothDeltaTime => deltaTime;
         internal static float fixedTimeValue, scaledDelta;
         internal static bool inFixed;
 
         internal static void Reset()
         {
-            time = unscaledDeltaTime = realtimeSinceStartup = fixedTimeValue = scaledDelta = 0;
+            time = realtimeSinceStartup = fixedTimeValue = scaledDelta = 0;
             fixedDeltaTime = 0.02f; timeScale = 1; frameCount = 0; inFixed = false;
         }
         internal static void BeginFrame(float seconds)
         {
             frameCount++;
-            unscaledDeltaTime = seconds;
             realtimeSinceStartup += seconds;
             scaledDelta = seconds * timeScale;
             time += scaledDelta;
@@ -495,18 +472,15 @@ namespace UnityEngine
     public static class Input
     {
         internal static readonly HashSet<int> down = new HashSet<int>(), held = new HashSet<int>(), up = new HashSet<int>();
-        internal static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>(), keysDown = new HashSet<KeyCode>();
+        internal static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>();
         internal static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
         public static Vector3 mousePosition;
         public static bool GetMouseButtonDown(int button) => down.Contains(button);
         public static bool GetMouseButton(int button) => held.Contains(button);
         public static bool GetMouseButtonUp(int button) => up.Contains(button);
         public static float GetAxis(string axisName) => axes.TryGetValue(axisName, out var v) ? v : 0;
-        public static float GetAxisRaw(string axisName) => Math.Sign(GetAxis(axisName));
         public static bool GetKey(KeyCode key) => keys.Contains(key);
-        public static bool GetKeyDown(KeyCode key) => keysDown.Contains(key);
-        public static int touchCount => held.Contains(0) ? 1 : 0;
-        internal static void EndFrame() { down.Clear(); up.Clear(); keysDown.Clear(); }
+        internal static void EndFrame() { down.Clear(); up.Clear(); }
         internal static void Reset() { EndFrame(); held.Clear(); keys.Clear(); axes.Clear(); mousePosition = Vector3.zero; }
     }
 
@@ -515,17 +489,13 @@ namespace UnityEngine
         static readonly Dictionary<string, object> prefs = new Dictionary<string, object>();
         public static int GetInt(string key) => GetInt(key, 0);
         public static int GetInt(string key, int defaultValue) => prefs.TryGetValue(key, out var v) && v is int i ? i : defaultValue;
-        public static float GetFloat(string key) => GetFloat(key, 0);
-        public static float GetFloat(string key, float defaultValue) => prefs.TryGetValue(key, out var v) && v is float f ? f : defaultValue;
         public static string GetString(string key) => GetString(key, "");
         public static string GetString(string key, string defaultValue) => prefs.TryGetValue(key, out var v) && v is string s ? s : defaultValue;
         public static void SetInt(string key, int value) => prefs[key] = value;
-        public static void SetFloat(string key, float value) => prefs[key] = value;
         public static void SetString(string key, string value) => prefs[key] = value;
         public static bool HasKey(string key) => prefs.ContainsKey(key);
         public static void DeleteKey(string key) => prefs.Remove(key);
         public static void DeleteAll() => prefs.Clear();
-        public static void Save() { }
     }
 
     public class TextAsset : Object
@@ -552,17 +522,12 @@ namespace UnityEngine
             Engine.Log.Add(message?.ToString());
             if (!Engine.Quiet) Console.WriteLine(message);
         }
-        public static void LogWarning(object message) => Log(message);
         public static void LogError(object message) => Log(message);
-        public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
     }
 
     public static class Application
     {
         public static int targetFrameRate = -1;
-        public static bool isPlaying => true;
-        public static void Quit() => Debug.Log("Application.Quit");
     }
 
     public static class Screen
@@ -570,7 +535,6 @@ namespace UnityEngine
         public static int width = 1080, height = 1920;
     }
 
-    [AttributeUsage(AttributeTargets.Field)] public class SerializeField : Attribute { }
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
     public class RequireComponent : Attribute
     {
@@ -579,10 +543,6 @@ namespace UnityEngine
         public RequireComponent(Type requiredComponent, Type requiredComponent2) { m_Type0 = requiredComponent; m_Type1 = requiredComponent2; }
     }
     public class AddComponentMenu : Attribute { public AddComponentMenu(string menuName) { } }
-    public class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
-    public class TooltipAttribute : Attribute { public TooltipAttribute(string tooltip) { } }
-    public class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
-    public class HideInInspector : Attribute { }
 }
 
 namespace UnityEngine.SceneManagement

@@ -17,7 +17,6 @@ namespace UnityEngine
         readonly int id = nextId++;
 
         public virtual string name { get => objectName; set => objectName = value; }
-        public int GetInstanceID() => id;
 
         static bool Dead(Object o) => ReferenceEquals(o, null) || o.destroyed || o is Component c && c.go == null;
         public static bool operator ==(Object a, Object b) => Dead(a) ? Dead(b) : !Dead(b) && ReferenceEquals(a, b);
@@ -52,8 +51,6 @@ namespace UnityEngine
         public static T[] FindObjectsOfType<T>() where T : Object =>
             Engine.Live().Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<T>().ToArray();
     }
-
-    public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 
     public class GameObject : Object
     {
@@ -112,7 +109,6 @@ namespace UnityEngine
 
         public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
         public Component GetComponent(Type t) => components.FirstOrDefault(c => !c.destroyed && t.IsInstanceOfType(c));
-        public Component GetComponent(string type) => components.FirstOrDefault(c => !c.destroyed && c.GetType().Name == type);
         public T[] GetComponents<T>() => components.Where(c => !c.destroyed).OfType<T>().ToArray();
         public T GetComponentInChildren<T>() => GetComponentInChildren<T>(false);
         public T GetComponentInChildren<T>(bool includeInactive) => GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
@@ -139,15 +135,12 @@ namespace UnityEngine
             return default;
         }
 
-        public void SendMessage(string methodName) => SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
-        public void SendMessage(string methodName, object value) => SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
-        public void SendMessage(string methodName, SendMessageOptions options) => SendMessage(methodName, null, options);
-        public void SendMessage(string methodName, object value, SendMessageOptions options)
+        public void SendMessage(string methodName, object value = null)
         {
             bool any = false;
             foreach (var c in components.OfType<MonoBehaviour>().ToList())
                 if (!c.destroyed && Engine.Call(c, methodName, value)) any = true;
-            if (!any && options == SendMessageOptions.RequireReceiver)
+            if (!any)
                 Debug.LogError($"SendMessage {methodName} has no receiver!");
         }
 
@@ -212,25 +205,14 @@ namespace UnityEngine
         internal bool awoken, started;
 
         public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartRoutine(this, routine);
-        public Coroutine StartCoroutine(string methodName) => StartCoroutine(methodName, null);
-        public Coroutine StartCoroutine(string methodName, object value)
+        public Coroutine StartCoroutine(string methodName)
         {
-            var m = Engine.Method(GetType(), methodName, value != null);
-            var r = m?.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { value }) as IEnumerator;
-            return r == null ? null : Engine.StartRoutine(this, r, methodName);
+            var m = Engine.Method(GetType(), methodName, false);
+            var r = m?.Invoke(this, null) as IEnumerator;
+            return r == null ? null : Engine.StartRoutine(this, r);
         }
-        public void StopCoroutine(Coroutine c) => Engine.StopRoutines(this, r => r == c);
-        public void StopCoroutine(IEnumerator e) => Engine.StopRoutines(this, r => r.stack.Contains(e));
-        public void StopCoroutine(string methodName) => Engine.StopRoutines(this, r => r.method == methodName);
-        public void StopAllCoroutines() => Engine.StopRoutines(this, r => true);
 
-        public void Invoke(string methodName, float time) => Engine.AddInvoke(this, methodName, time, -1);
-        public void InvokeRepeating(string methodName, float time, float repeatRate) => Engine.AddInvoke(this, methodName, time, repeatRate);
-        public void CancelInvoke() => Engine.CancelInvokes(this, null);
-        public void CancelInvoke(string methodName) => Engine.CancelInvokes(this, methodName);
-        public bool IsInvoking(string methodName) => Engine.IsInvoking(this, methodName);
-
-        public static void print(object message) => Debug.Log(message);
+        public void Invoke(string methodName, float time) => Engine.AddInvoke(this, methodName, time);
     }
 
     public enum Space { World, Self }
@@ -247,10 +229,6 @@ namespace UnityEngine
         public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
         public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
-        public int GetSiblingIndex() => parentT == null ? 0 : parentT.children.IndexOf(this);
-        public void SetAsFirstSibling() { if (parentT != null) { parentT.children.Remove(this); parentT.children.Insert(0, this); } }
-        public void SetAsLastSibling() { if (parentT != null) { parentT.children.Remove(this); parentT.children.Add(this); } }
-        public bool IsChildOf(Transform p) { for (var t = this; t != null; t = t.parentT) if (t == p) return true; return false; }
 
         public void SetParent(Transform p) => SetParent(p, true);
         public void SetParent(Transform p, bool worldPositionStays)
@@ -282,8 +260,6 @@ namespace UnityEngine
             }
             return t;
         }
-        public Transform FindChild(string n) => Find(n);
-        public void DetachChildren() { foreach (var c in children.ToList()) c.SetParent(null); }
 
         public Vector3 localPosition { get => localPos; set => localPos = value; }
         public Quaternion localRotation { get => localRot; set => localRot = value; }
@@ -317,8 +293,6 @@ namespace UnityEngine
             Vector3 v = Quaternion.Inverse(localRot) * (inParent - localPos);
             return new Vector3(Div(v.x, localScl.x), Div(v.y, localScl.y), Div(v.z, localScl.z));
         }
-        public Vector3 TransformDirection(Vector3 d) => rotation * d;
-        public Vector3 InverseTransformDirection(Vector3 d) => Quaternion.Inverse(rotation) * d;
 
         public void Translate(Vector3 t) => Translate(t, Space.Self);
         public void Translate(Vector3 t, Space relativeTo) => position += relativeTo == Space.Self ? rotation * t : t;
@@ -350,14 +324,12 @@ namespace UnityEngine
             var d = worldPosition - position;
             if (d.sqrMagnitude > 1e-12f) rotation = Quaternion.LookRotation(d);
         }
-        public void LookAt(Vector3 worldPosition, Vector3 up) => LookAt(worldPosition);
     }
 
     public class RectTransform : Transform
     {
         public Vector2 anchoredPosition { get => localPosition; set => localPosition = value; }
         public Vector2 sizeDelta = new Vector2(100, 100);
-        public Vector2 anchorMin, anchorMax, pivot = new Vector2(0.5f, 0.5f);
-        public Rect rect => new Rect(-sizeDelta.x * pivot.x, -sizeDelta.y * pivot.y, sizeDelta.x, sizeDelta.y);
+        public Vector2 anchorMin, anchorMax;
     }
 }

@@ -30,8 +30,6 @@ namespace UnityEngine.Events
     {
         readonly List<UnityAction> listeners = new List<UnityAction>();
         public void AddListener(UnityAction call) => listeners.Add(call);
-        public void RemoveListener(UnityAction call) => listeners.Remove(call);
-        public void RemoveAllListeners() => listeners.Clear();
         public void Invoke() { foreach (var l in listeners.ToArray()) l(); }
     }
 }
@@ -45,8 +43,7 @@ namespace UnityEngine.EventSystems
 
     public class PointerEventData
     {
-        public Vector2 position, delta, pressPosition;
-        public Camera pressEventCamera;
+        public Vector2 position;
         public PointerEventData(object eventSystem = null) { }
     }
 
@@ -64,38 +61,28 @@ namespace UnityEngine.UI
     public class Graphic : UIBehaviour
     {
         public Color color = Color.white;
-        public Material material;
-        public bool raycastTarget = true;
         public RectTransform rectTransform => transform as RectTransform;
     }
 
-    public class MaskableGraphic : Graphic { }
-
-    public class Text : MaskableGraphic
+    public class Text : Graphic
     {
         public string text = "";
-        public int fontSize = 14;
     }
 
-    public class Image : MaskableGraphic
+    public class Image : Graphic
     {
         public Sprite sprite;
-        public float fillAmount = 1f;
-        public bool preserveAspect;
     }
 
-    public class Selectable : UIBehaviour { public bool interactable = true; }
-
-    public class Button : Selectable
+    public class Button : UIBehaviour
     {
         public class ButtonClickedEvent : UnityEvent { }
         public ButtonClickedEvent onClick = new ButtonClickedEvent();
     }
 
-    public class InputField : Selectable
+    public class InputField : UIBehaviour
     {
         public string text = "";
-        public Text textComponent;
     }
 
     /// <summary>The UI mesh as quads of four vertices; the stream view gives six per quad (two triangles).</summary>
