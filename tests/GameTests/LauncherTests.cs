@@ -8,7 +8,7 @@ using Xunit;
 public class LauncherTests
 {
     // The launcher's camera as GameStart1/2 hold it: Service and the launcher with its coin text and game-5 lock.
-    static void Launcher()
+    internal static void Launcher()
     {
         var cam = H.MainCamera();
         cam.Add<Service>();

@@ -1,27 +1,16 @@
 using UnityEngine;
-using UnityEngine.UI;
+using Object = UnityEngine.Object;
 using Xunit;
 
 public class PlatformTests
 {
-    static JYSJDZZscript BuildLauncher()
-    {
-        var cam = H.MainCamera();
-        cam.Add<Service>();
-        return cam.Add<JYSJDZZscript>(l =>
-        {
-            l.CoinShowText = H.Obj("Coin").Add<Text>();
-            l.Game5Lock = H.Obj("Game5Lock");
-        });
-    }
-
     [Fact]
     public void LoadingScreenReachesTheLauncher()
     {
         H.Fresh();
         H.Scene("Loading", () => { var cam = H.MainCamera(); cam.Add<Service>(); cam.Add<LoadingUIType>(); });
         JYSJDZZscript launcher = null;
-        H.Scene("GameStart1", () => launcher = BuildLauncher());
+        H.Scene("GameStart1", () => { LauncherTests.Launcher(); launcher = Object.FindObjectOfType<JYSJDZZscript>(); });
         H.Start("Loading");
         Assert.Equal(1, H.Asked("get_UI_Type"));
         Engine.Run(2.9f);
@@ -37,7 +26,7 @@ public class PlatformTests
         H.Fresh();
         PlayerPrefs.SetInt("Coin", 120);
         JYSJDZZscript launcher = null;
-        H.Scene("GameStart1", () => launcher = BuildLauncher());
+        H.Scene("GameStart1", () => { LauncherTests.Launcher(); launcher = Object.FindObjectOfType<JYSJDZZscript>(); });
         H.Start("GameStart1");
         Assert.Equal("120", launcher.CoinShowText.text);
         launcher.OnGame3();
