@@ -257,6 +257,8 @@ public class MNGlobal : MonoBehaviour {
     {
         // Each run waits one second and then restarts itself by name instead of looping.
         yield return new WaitForSeconds(1);
+        // A match that GameWin or GameOver has already ended stops its clock here.
+        if (!gameStart) yield break;
         // Even seconds re-rank the players. Because 0 is even, the ranking is refreshed on the
         // same tick on which the result is decided.
         if (timer % 2 == 0) {

@@ -220,6 +220,17 @@ public class RingGameTests
         g.TapToContinueF(); Engine.Step();
         Assert.Equal("MNMainMenu", H.ActiveScene);
         Assert.Empty(Engine.Errors);
+
+        // Won early when the last rival is out: the clock stops with the match and decides nothing more.
+        H.Fresh();
+        Set("CurrentLevel", 3);
+        m = StartMatch(1, 0, 0, 0, 0);
+        Engine.Run(1.5f);
+        foreach (var a in m.Ais) a.SendMessage("OnTriggerStay", Col(m.Ring));
+        Assert.True(m.G.TapToContinue.activeSelf); Assert.Equal(4, Pref("CurrentLevel"));
+        Engine.Run(91, 0.25f);
+        Assert.Equal(4, Pref("CurrentLevel"));
+        Assert.Equal("1 : 29", m.G.timerText.text);
     }
 
     [Fact]
