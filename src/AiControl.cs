@@ -298,7 +298,7 @@ public class AiControl : MonoBehaviour
     public void Wander()
     {
 
-        if (Vector3.Distance(transform.position, wanderPoint) < 3.0f)
+        if (Vector3.Distance(agent.gameObject.transform.position, wanderPoint) < 3.0f)
         {
             this.wanderPoint = RandomWanderPoint();
 
@@ -322,7 +322,7 @@ public class AiControl : MonoBehaviour
 
     public Vector3 RandomWanderPoint()
     {
-        Vector3 randomPoint = (Random.insideUnitSphere * wanderRadius) + transform.position;
+        Vector3 randomPoint = (Random.insideUnitSphere * wanderRadius) + agent.gameObject.transform.position;
 
         NavMeshHit navHit;
 

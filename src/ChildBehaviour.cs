@@ -174,9 +174,8 @@ public class ChildBehaviour : MonoBehaviour {
     {
         // The rotation is per frame and not scaled by deltaTime.
         transform.Rotate(new Vector3(0, rotationSpeed, 0));
-        // Release is checked first, so if press and release land in the same frame, only the
-        // release branch runs.
-        if (Input.GetMouseButtonUp(0)) 
+        // A tap whose press and release land in the same frame changes nothing.
+        if (Input.GetMouseButtonUp(0) && !Input.GetMouseButtonDown(0)) 
         {
             transform.parent.GetChild(1).GetChild(0).gameObject.GetComponent<ParticleSystem>().Play();
             // Dividing by the same 1.5 that the press multiplied returns the camera to its size,
@@ -184,7 +183,7 @@ public class ChildBehaviour : MonoBehaviour {
             Camera.main.GetComponent<MNCameraFollow>().CameraSize = Camera.main.GetComponent<MNCameraFollow>().CameraSize/1.5f;
             ButtonUp();
         }
-        else if(Input.GetMouseButtonDown(0)) 
+        else if(Input.GetMouseButtonDown(0) && !Input.GetMouseButtonUp(0)) 
         {
             transform.parent.GetChild(1).GetChild(0).gameObject.GetComponent<ParticleSystem>().Stop();
             Camera.main.GetComponent<MNCameraFollow>().CameraSize = Camera.main.GetComponent<MNCameraFollow>().CameraSize*1.5f;

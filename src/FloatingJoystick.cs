@@ -18,11 +18,10 @@ public class FloatingJoystick : Joystick
     {
 
         Vector2 direction = eventData.position - joystickCenter;
-        // Offsets longer than a thousandth of the width are normalized: with width 200 the cutoff
-        // is 0.2 px, so any real drag gives a unit vector.
-        inputVector = (direction.magnitude > background.sizeDelta.x / 1000) ? direction.normalized : direction / (background.sizeDelta.x) * 1000;
+        // Offsets longer than half the width are normalized; shorter ones keep their length.
+        inputVector = (direction.magnitude > background.sizeDelta.x / 2f) ? direction.normalized : direction / (background.sizeDelta.x / 2f);
         ClampJoystick();
-        handle.anchoredPosition = (inputVector * background.sizeDelta.x / 1000) * handleLimit;
+        handle.anchoredPosition = (inputVector * background.sizeDelta.x / 2f) * handleLimit;
     }
 
     public override void OnPointerDown(PointerEventData eventData)

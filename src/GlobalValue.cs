@@ -164,7 +164,8 @@ public class GlobalValue : MonoBehaviour
             }
             catch (Exception)
             {
-
+                LastChoujiangTime = DateTime.Now.AddDays(-1);
+                RefreshLastChoujiangTime();
             }
         }
     }
@@ -196,7 +197,8 @@ public class GlobalValue : MonoBehaviour
             }
             catch (Exception)
             {
-
+                LastAutoOpenChoujiangTime = DateTime.Now.AddDays(-1);
+                RefreshLastAutoOpenChoujiangTime();
             }
         }
     }

@@ -163,6 +163,7 @@ public class IXMEDEXGlobal : MonoBehaviour {
 
         }
         gameStart = false;
+        StopCoroutine("instantiateCHILD");
         for (int x = 0; x < OurPlayers.Length; x++)
         {
             OurPlayers[x].transform.GetChild(0).transform.GetChild(0).transform.GetChild(0).transform.position = new Vector3(1000, 0, 0);
@@ -186,8 +187,8 @@ public class IXMEDEXGlobal : MonoBehaviour {
 
                     if (i == OurPlayers.Length)
                     {
-                        nine.transform.GetChild(0).GetComponent<Text>().text = "10: " + OurPlayers[OurPlayers.Length - 10].transform.GetChild(0).transform.GetChild(0).transform.GetChild(0).GetComponent<IXMEDEXNamePosition>().name + " ("+ OurPlayers[OurPlayers.Length - 10].transform.GetChild(0).transform.GetChild(0).GetComponent<HeadBehaviour>().MyTailSaved.ToString() + ")";
-                        nine.transform.GetChild(1).GetComponent<Text>().text ="X"+ OurPlayers[OurPlayers.Length - 10].transform.GetChild(0).transform.GetChild(0).GetComponent<HeadBehaviour>().MyTailSaved.ToString();
+                        ten.transform.GetChild(0).GetComponent<Text>().text = "10: " + OurPlayers[OurPlayers.Length - 10].transform.GetChild(0).transform.GetChild(0).transform.GetChild(0).GetComponent<IXMEDEXNamePosition>().name + " ("+ OurPlayers[OurPlayers.Length - 10].transform.GetChild(0).transform.GetChild(0).GetComponent<HeadBehaviour>().MyTailSaved.ToString() + ")";
+                        ten.transform.GetChild(1).GetComponent<Text>().text ="X"+ OurPlayers[OurPlayers.Length - 10].transform.GetChild(0).transform.GetChild(0).GetComponent<HeadBehaviour>().MyTailSaved.ToString();
                     }
                 }
             }

@@ -35,7 +35,7 @@ public class LCameraFollow : MonoBehaviour {
         SizeUp.transform.DOScale(SizeUp.transform.localScale * 1.1f,0.2f);
         SizeUp.GetComponent<Image>().DOFade(1f, 0.2f);
         yield return new WaitForSecondsRealtime(2f);
-        SizeUp.transform.DOScale(SizeUp.transform.localScale * 0.9f, 0.2f);
+        SizeUp.transform.DOScale(SizeUp.transform.localScale / 1.1f, 0.2f);
         SizeUp.GetComponent<Image>().DOFade(0f, 0.5f);
     }
 

@@ -25,7 +25,7 @@ public class LPlayerMovement : MonoBehaviour
 	}
 	
 	// Update is called once per frame
-	void FixedUpdate () 
+	void Update () 
 	{
         if (Input.GetMouseButtonDown(0))
         {
@@ -75,7 +75,7 @@ public class LPlayerMovement : MonoBehaviour
                     lastMP = currentMp;
                 }
             }
-            // Moves every fixed step except the one where the press is detected.
+            // Moves every frame except the one where the press is detected.
             transform.Translate(Vector3.forward * 5 * Time.deltaTime, Space.Self);
         }
     }

@@ -17,11 +17,10 @@ public class MNFloatingJoystick : MNJoystick
     public override void OnDrag(PointerEventData eventData)
     {
         Vector2 direction = eventData.position - joystickCenter;
-        // The radius here is width/2000, so a 200-wide background gives 0.1 px and nearly every
-        // drag is normalised to length 1.
-        inputVector = (direction.magnitude > background.sizeDelta.x / 2000f) ? direction.normalized : direction / (background.sizeDelta.x / 2000f);
+        // The radius is half the width; a longer drag is normalised to length 1.
+        inputVector = (direction.magnitude > background.sizeDelta.x / 2f) ? direction.normalized : direction / (background.sizeDelta.x / 2f);
         ClampJoystick();
-        handle.anchoredPosition = (inputVector * background.sizeDelta.x / 2000f) * handleLimit;
+        handle.anchoredPosition = (inputVector * background.sizeDelta.x / 2f) * handleLimit;
     }
 
     public override void OnPointerDown(PointerEventData eventData)

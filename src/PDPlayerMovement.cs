@@ -143,7 +143,7 @@ public class PDPlayerMovement : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if (Input.GetMouseButtonUp(0) && HaveSomethingInTheHand)
+        if (Input.GetMouseButtonUp(0) && HaveSomethingInTheHand && CollectedGameObject.transform.parent == transform)
         {
             // Stops the pending carry tweens so they do not keep moving the body after it is
             // released.

@@ -57,9 +57,9 @@ public class PlayerController : MonoBehaviour {
 
     void FixedUpdate()
     {
-		// Velocity is set only when both axes are nonzero; otherwise all velocity, including
+		// Velocity is set while either axis is nonzero; otherwise all velocity, including
 		// vertical, and all spin are zeroed.
-		if(joystick.Horizontal != 0 && joystick.Vertical != 0)
+		if(joystick.Horizontal != 0 || joystick.Vertical != 0)
 		{
 			rb.velocity = new Vector3(joystick.Horizontal * SpeedOfBigCube, rb.velocity.y, joystick.Vertical * SpeedOfBigCube);
 		}else{
@@ -67,11 +67,10 @@ public class PlayerController : MonoBehaviour {
 			rb.angularVelocity = Vector3.zero;
 		}
 
-        // A held button selects MoveFollowSpeed and the release frame selects IdleFollowSpeed;
-        // otherwise speed keeps its last value.
+        // A held button selects MoveFollowSpeed and a free one IdleFollowSpeed.
         if (Input.GetMouseButton(0))
             speed = MoveFollowSpeed;
-        else if (Input.GetMouseButtonUp(0))
+        else
             speed = IdleFollowSpeed;
 
         Move();

@@ -12,6 +12,7 @@ public class PlayerKilledMessage : MonoBehaviour
     public string namekilled;
     public void trig()
     {
+        StopCoroutine("msg");
         StartCoroutine("msg");
     }
     IEnumerator msg()

@@ -290,11 +290,11 @@ public class SnowBallBehaviour : MonoBehaviour
                 else
                 {
                     //前提是子物体窜出去时父物体还没有销毁
-                    col.gameObject.GetComponent<Rigidbody>().AddForce(col.gameObject.transform.forward * 1200 *
+                    col.gameObject.GetComponent<Rigidbody>().AddForce(transform.parent.gameObject.transform.forward * 1200 *
                      transform.localScale.x * transform.parent.gameObject.transform.localScale.x);
                 }
                 // Both cases add 700 up after the sideways push: a thrown ball pushes along
-                // ShotAngle by 200, a carried one along the victim's own forward by 1200 times
+                // ShotAngle by 200, a carried one along its carrier's forward by 1200 times
                 // both x scales.
                 col.gameObject.GetComponent<Rigidbody>().AddForce(0, 700, 0);
                 // A thrown ball is spent; a carried one clears CollisionDone, so every new contact

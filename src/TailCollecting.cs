@@ -151,7 +151,7 @@ public class TailCollecting : MonoBehaviour {
         int killedcounter = 0;
         float currentScale = transform.parent.GetComponent<PlayerController>().TeamBase.transform.localScale.x;
 
-        for (int i = 2; i < transform.parent.gameObject.transform.childCount; i++)
+        for (int i = 1; i < transform.parent.gameObject.transform.childCount; i++)
         {
             killedcounter += 1;
             transform.parent.gameObject.transform.GetChild(i).GetComponent<BoxCollider>().enabled = false;
@@ -164,7 +164,7 @@ public class TailCollecting : MonoBehaviour {
         StartCoroutine("sizeupMsg");
         yield return new WaitForSecondsRealtime(0.5f);
 
-        for (int i = 2; i < transform.parent.gameObject.transform.childCount; i++)
+        for (int i = 1; i < transform.parent.gameObject.transform.childCount; i++)
         {
             Destroy(transform.parent.gameObject.transform.GetChild(i).gameObject);
         }
@@ -316,7 +316,7 @@ public class TailCollecting : MonoBehaviour {
                     {
                         if (Col.gameObject.GetComponent<SpaceType>().type == 1)
                         {
-                            if (transform.parent.gameObject.transform.childCount > 2)
+                            if (transform.parent.gameObject.transform.childCount > 1)
                             {
                                 preventadding = true;
                                 StartCoroutine("killsmallcubeOnSpaceTeam");

@@ -150,7 +150,7 @@ public class TailCollectingAi : MonoBehaviour
         int killedcounter = 0;
         float currentScale = transform.parent.GetComponent<AiControl>().TeamBase.transform.localScale.x;
 
-        for (int i = 2; i < transform.parent.gameObject.transform.childCount; i++)
+        for (int i = 1; i < transform.parent.gameObject.transform.childCount; i++)
         {
             killedcounter++;
 
@@ -164,7 +164,7 @@ public class TailCollectingAi : MonoBehaviour
 
         yield return new WaitForSecondsRealtime(0.5f);
 
-        for (int i = 2; i < transform.parent.gameObject.transform.childCount; i++)
+        for (int i = 1; i < transform.parent.gameObject.transform.childCount; i++)
         {
             Destroy(transform.parent.gameObject.transform.GetChild(i).gameObject);
         }
@@ -366,7 +366,7 @@ public class TailCollectingAi : MonoBehaviour
                         {
                             transform.parent.GetComponent<AiControl>().BackToBase = false;
                             transform.parent.GetComponent<AiControl>().nailPurchased = 0;
-                            if (transform.parent.gameObject.transform.childCount > 2)
+                            if (transform.parent.gameObject.transform.childCount > 1)
                             {
                                 preventadding = true;
                                 StartCoroutine("killsmallcubeOnSpaceTeam");

@@ -28,7 +28,7 @@ public class TapToStart : MonoBehaviour {
             back.SetActive(false);
             playername = inputname.text;
             aimanager.enabled = true;
-            StartCoroutine("taptostarrt");
+            aimanager.StartCoroutine(taptostarrt());
             this.gameObject.SetActive(false);
             videoreward.SetActive(false);
             inputname.gameObject.SetActive(false);

@@ -84,12 +84,12 @@ public class WCameraFollow : MonoBehaviour
     {
         SizeUp.transform.DOKill();
         SizeUp.GetComponent<Image>().DOKill();
-        // Each step scales from the current scale, so starting at 1 the badge goes to 1.2, then to
-        // 0.96.
+        // Each step scales from the current scale, so starting at 1 the badge goes to 1.2, then back
+        // to 1.
         SizeUp.transform.DOScale(SizeUp.transform.localScale * 1.2f, 0.2f);
         SizeUp.GetComponent<Image>().DOFade(1, 0.2f);
         yield return new WaitForSecondsRealtime(2f);
-        SizeUp.transform.DOScale(SizeUp.transform.localScale * 0.8f, 0.2f);
+        SizeUp.transform.DOScale(SizeUp.transform.localScale / 1.2f, 0.2f);
         SizeUp.GetComponent<Image>().DOFade(0, 0.5f);
     }
 

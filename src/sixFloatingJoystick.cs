@@ -19,12 +19,12 @@ public class sixFloatingJoystick : sixJoystick
 	public override void OnDrag(PointerEventData eventData)
 	{
 		Vector2 direction = eventData.position - joystickCenter;
-		// The radius here is the background width divided by 200: width 200 gives a radius of 1
-		// pixel, so any drag longer than 1 pixel becomes a unit vector.
-		inputVector = (direction.magnitude > background.sizeDelta.x / 200f) ? direction.normalized : direction / (background.sizeDelta.x / 200f);
+		// The radius is half the background width: width 200 gives a radius of 100 pixels, and
+		// a longer drag becomes a unit vector.
+		inputVector = (direction.magnitude > background.sizeDelta.x / 2f) ? direction.normalized : direction / (background.sizeDelta.x / 2f);
 		ClampJoystick();		
 		
-		handle.anchoredPosition = (inputVector * background.sizeDelta.x / 200f) * handleLimit;	
+		handle.anchoredPosition = (inputVector * background.sizeDelta.x / 2f) * handleLimit;	
 	}
 
 	//Player press screen

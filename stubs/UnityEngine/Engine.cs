@@ -19,6 +19,7 @@ namespace UnityEngine
     public class Coroutine : YieldInstruction
     {
         internal MonoBehaviour owner;
+        internal string name;
         internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         internal bool done;
         internal int steppedFrame = -1;
@@ -420,9 +421,9 @@ namespace UnityEngine
             }
         }
 
-        internal static void StopRoutines(MonoBehaviour owner)
+        internal static void StopRoutines(MonoBehaviour owner, string name = null)
         {
-            foreach (var c in routines.Where(r => r.owner == (object)owner).ToList()) { c.done = true; routines.Remove(c); }
+            foreach (var c in routines.Where(r => r.owner == (object)owner && (name == null || r.name == name)).ToList()) { c.done = true; routines.Remove(c); }
         }
 
         internal static void AddInvoke(MonoBehaviour owner, string method, float delay) => invokes.Add((owner, method, Time.time + delay));

@@ -209,8 +209,11 @@ namespace UnityEngine
         {
             var m = Engine.Method(GetType(), methodName, false);
             var r = m?.Invoke(this, null) as IEnumerator;
-            return r == null ? null : Engine.StartRoutine(this, r);
+            var c = r == null ? null : Engine.StartRoutine(this, r);
+            if (c != null) c.name = methodName;
+            return c;
         }
+        public void StopCoroutine(string methodName) => Engine.StopRoutines(this, methodName);
 
         public void Invoke(string methodName, float time) => Engine.AddInvoke(this, methodName, time);
     }

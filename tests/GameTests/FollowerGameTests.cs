@@ -411,9 +411,10 @@ public class FollowerGameTests : IDisposable
         fl.OnPointerDown(At(300, 300));
         Assert.True(fl.background.gameObject.activeSelf);
         Assert.Equal(new Vector3(300, 300, 0), fl.background.position);
-        fl.OnDrag(At(303, 304));
-        Near(new Vector3(0.6f, 0.8f), Axes(fl), 1e-4f);
-        fl.OnPointerUp(At(303, 304));
+        fl.OnDrag(At(330, 340));
+        Near(new Vector3(0.3f, 0.4f), Axes(fl), 1e-4f);
+        Near(new Vector3(30, 40), fl.handle.anchoredPosition, 1e-3f);
+        fl.OnPointerUp(At(330, 340));
         Assert.False(fl.background.gameObject.activeSelf);
         Assert.Equal(Vector3.zero, Axes(fl));
     }

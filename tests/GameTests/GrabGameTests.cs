@@ -239,7 +239,7 @@ public class GrabGameTests
         Assert.Equal(1.2f, x.sizeUp.transform.localScale.x, 3);
         Assert.Equal(1f, x.sizeUp.GetComponent<Image>().color.a, 3);
         Engine.Run(2.3f);
-        Assert.Equal(0.96f, x.sizeUp.transform.localScale.x, 3);
+        Assert.Equal(1f, x.sizeUp.transform.localScale.x, 3);
         Assert.Equal(0f, x.sizeUp.GetComponent<Image>().color.a, 3);
         Assert.Empty(Engine.Errors);
     }
@@ -278,6 +278,8 @@ public class GrabGameTests
         Assert.Equal(7, Stat(p.MyAnim));
         Assert.Null(r.transform.parent);
         Assert.False(r.GetComponent<Rigidbody>().isKinematic);
+        Near(new Vector3(5, 7, 0), r.GetComponent<Rigidbody>().velocity);
+        Lift(); // a second release before the hand clears throws nothing
         Near(new Vector3(5, 7, 0), r.GetComponent<Rigidbody>().velocity);
         Assert.False(r.GetComponent<BoxCollider>().enabled);
         Engine.Run(0.25f);

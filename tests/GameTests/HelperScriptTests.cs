@@ -384,6 +384,10 @@ public class HelperScriptTests
         Near(new Vector3(0, 0, -0.1f), Step()); Near(Vector3.back, player.forward);
         Engine.Release();
         Near(new Vector3(0, 0, -0.1f), Step());
+        // A press on a frame without a physics step still sets where the drag starts.
+        Engine.Press(Screen(player.position.x, player.position.z - 2)); Engine.Step(0.002f);
+        Input.mousePosition = Screen(player.position.x + 2, player.position.z - 2);
+        Step(); Near(Vector3.right, player.forward);
     }
 
     // 8. tap to dismiss

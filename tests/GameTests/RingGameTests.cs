@@ -282,6 +282,8 @@ public class RingGameTests
         Engine.Release(); Engine.Step();
         Near(10, m.Follow.CameraSize); Assert.True(ps.isPlaying);
         Near(new Vector3(-2, 0, 0), ring.GetChild(1).localPosition);
+        Engine.Press(); Engine.Release(); Engine.Step(); // a tap within one frame
+        Near(10, m.Follow.CameraSize); Assert.True(ps.isPlaying);
         Assert.Empty(Engine.Errors);
     }
 
@@ -454,9 +456,10 @@ public class RingGameTests
         Assert.False(flo.background.gameObject.activeSelf);
         flo.OnPointerDown(At(300, 300));
         Assert.True(flo.background.gameObject.activeSelf);
-        flo.OnDrag(At(303, 304));
-        Near(new Vector3(0.6f, 0.8f), new Vector3(flo.Horizontal, flo.Vertical));
-        flo.OnPointerUp(At(303, 304));
+        flo.OnDrag(At(330, 340));
+        Near(new Vector3(0.3f, 0.4f), new Vector3(flo.Horizontal, flo.Vertical));
+        Near(new Vector3(30, 40), flo.handle.anchoredPosition);
+        flo.OnPointerUp(At(330, 340));
         Assert.False(flo.background.gameObject.activeSelf); Near(0, flo.Horizontal);
     }
 }

@@ -74,7 +74,7 @@ public class SnowballGameTests
 
     static SnowBallBehaviour Ball(Component carrier) => carrier.transform.Find("Sphere").GetComponent<SnowBallBehaviour>();
     static void Contact(Component at, Component other) => at.SendMessage("OnCollisionEnter", new Collision(other.GetComponent<Collider>()));
-    static void Stick(Joystick j, float x, float y) { j.OnPointerDown(At(0, 0)); j.OnDrag(At(x, y)); }
+    static void Stick(Joystick j, float x, float y) { j.OnPointerDown(At(0, 0)); j.OnDrag(At(x * 50, y * 50)); }
 
     /// <summary>A body comes down on the Arena.</summary>
     static void Land(Component body)
@@ -183,7 +183,7 @@ public class SnowballGameTests
         Assert.Same(m.bots[0].gameObject, m.player.WhoShootedMe);
         Stick(m.stick, 0, 1);
         Engine.Run(0.1f);
-        Assert.Equal(0f, rb.velocity.z, 3);
+        Near(new Vector3(10, 0, 0.72f), Vector3.Scale(rb.velocity, new Vector3(1, 0, 1))); // pushed along the bot's facing
         Land(m.player);
         Engine.Run(0.1f);
         Near(new Vector3(0, 0, 10), rb.velocity);
@@ -369,7 +369,7 @@ public class SnowballGameTests
         Assert.Equal(1.1f, badge.transform.localScale.x, 4);
         Assert.Equal(1f, badge.GetComponent<Image>().color.a, 4);
         Engine.Run(2.3f);
-        Assert.Equal(0.99f, badge.transform.localScale.x, 4);
+        Assert.Equal(1f, badge.transform.localScale.x, 4);
         Assert.Equal(0f, badge.GetComponent<Image>().color.a);
         Assert.Empty(Engine.Errors);
     }
@@ -405,7 +405,7 @@ public class SnowballGameTests
 
         flo.OnPointerDown(At(300, 300));
         Assert.True(flo.background.gameObject.activeSelf);
-        flo.OnDrag(At(300, 300.25f));
+        flo.OnDrag(At(300, 325));
         Assert.Equal((0f, 0.5f), Axes(flo));
         flo.OnDrag(At(250, 300));
         Assert.Equal((-1f, 0f), Axes(flo));

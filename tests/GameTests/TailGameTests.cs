@@ -68,7 +68,6 @@ public class TailGameTests
         face.Add<SpriteRenderer>(); face.Add<HeadBehaviour>();
         var anchor = H.Obj("Anchor", face.transform).Add<IXMEDEXNamePosition>().gameObject;
         H.Obj("Sparks", face.transform).Add<ParticleSystem>();
-        if (team) H.Obj("Slot", root.transform); // deposits count tails from child 2
         head.Add<Rigidbody>();
         Txt(me ? "OurPlayerName" : "Label").gameObject.Add<IXMEDEXTrackGameObject>(t => t.TrackObject = anchor);
         if (me)
@@ -220,13 +219,22 @@ public class TailGameTests
     }
 
     [Fact]
+    public void SoloMatchEndsWithTheLastPlacedPlayerInTheTenthRow()
+    {
+        StartMatch();
+        for (int i = 1; i < 10; i++) Saved(snakes[i]).MyTailSaved = i;
+        Run(117);
+        Assert.Equal(("9: " + Name(snakes[1]) + " (1)", "10: Bob (0)", "X0"), (Row(8, 0), Row(9, 0), Row(9, 1)));
+    }
+
+    [Fact]
     public void JoystickSteersTheHeadAndTheRestFollow()
     {
         StartMatch();
         var rb = Head(player).GetComponent<Rigidbody>();
         joy.OnPointerDown(Ptr(500, 500));
         joy.OnDrag(Ptr(520, 500)); Engine.Step(0.02f);
-        Assert.Equal((new Vector3(500, 500, 0), 0.4f, new Vector2(20, 0), Vector3.zero), (joy.background.position, joy.Horizontal, joy.handle.anchoredPosition, rb.velocity));
+        Assert.Equal((new Vector3(500, 500, 0), 0.4f, new Vector2(20, 0), new Vector3(2, 0, 0)), (joy.background.position, joy.Horizontal, joy.handle.anchoredPosition, rb.velocity));
         joy.OnDrag(Ptr(600, 600)); Run(1);
         Assert.True((rb.velocity - new Vector3(3.5355f, 0, 3.5355f)).magnitude < 1e-3f);
         Vector3 head = rb.position, cam = Camera.main.transform.position;
