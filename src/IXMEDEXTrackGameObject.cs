@@ -23,7 +23,7 @@ public class IXMEDEXTrackGameObject : MonoBehaviour
 	{
 		name = GetComponent<Text>();
 		// Load a TextAsset from a Resources folder
-        TextAsset mytxtData = (TextAsset)Resources.Load<TextAsset>("OurListOfNames");
+        TextAsset mytxtData = Resources.Load<TextAsset>("OurListOfNames");
 		// Integer Random.Range excludes its maximum, so any line index is valid, including an
 		// empty line after a trailing newline.
 		string[] fullText = mytxtData.text.Split ("\n" [0]);
