@@ -129,9 +129,7 @@ public class AiControl : MonoBehaviour
 
     public void SearchTail()
     {
-        var trackedPointHelper = new Vector3(transform.GetChild(0).transform.position.x, transform.GetChild(0).transform.position.y, transform.GetChild(0).transform.position.z);
-
-        var aircraftColliders = Physics.OverlapSphere(trackedPointHelper, 20);
+        var aircraftColliders = Physics.OverlapSphere(transform.GetChild(0).transform.position, 20);
 
         for (var i = 0; i < aircraftColliders.Length; i++)
         {

@@ -11,6 +11,6 @@ public class FixRotation : MonoBehaviour
 
     void Update()
     {
-        Vector3 Button = transform.InverseTransformPoint(transform.position);
+        transform.InverseTransformPoint(transform.position);
     }
 }

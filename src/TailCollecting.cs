@@ -68,8 +68,7 @@ public class TailCollecting : MonoBehaviour {
             GameObject myspace = Instantiate(Camera.main.GetComponent<IXMEDEXGlobal>().Space[PlayerPrefs.GetInt("CurrentChar", 1) - 1], transform.position, Quaternion.Euler(90, 0, 0));
             transform.parent.GetComponent<PlayerController>().TeamBase = myspace;
 
-            GameObject[] TeamPartsOnScene = GameObject.FindGameObjectsWithTag("Ai");
-            foreach (GameObject TeamPart in TeamPartsOnScene)
+            foreach (GameObject TeamPart in GameObject.FindGameObjectsWithTag("Ai"))
             {
                 if (TeamPart.gameObject.name.Contains("Friend"))
                 {

@@ -58,8 +58,7 @@ public class TailCollectingAi : MonoBehaviour
                 StartCoroutine("CloseAndOpen");
 
                 GameObject go = Instantiate(Camera.main.GetComponent<IXMEDEXGlobal>().Space[random], transform.position, Quaternion.Euler(90, 0, 0));
-                GameObject[] gos = GameObject.FindGameObjectsWithTag("Ai");
-                foreach(GameObject go1 in gos)
+                foreach(GameObject go1 in GameObject.FindGameObjectsWithTag("Ai"))
                 {
                     if (go1.gameObject.name.Contains("Enemy"))
                     {
