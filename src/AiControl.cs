@@ -129,37 +129,37 @@ public class AiControl : MonoBehaviour
 
     public void SearchTail()
     {
-        var aircraftColliders = Physics.OverlapSphere(transform.GetChild(0).transform.position, 20);
+        var nearbyColliders = Physics.OverlapSphere(transform.GetChild(0).transform.position, 20);
 
-        for (var i = 0; i < aircraftColliders.Length; i++)
+        for (var i = 0; i < nearbyColliders.Length; i++)
         {
 
 
             if (tracking == false)
             {
-                if (aircraftColliders[i].transform.tag == "Tail")
+                if (nearbyColliders[i].transform.tag == "Tail")
                 {
 
                     if (UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "SampleScene")
                     {
 
 
-                        if(aircraftColliders[i].transform.parent == null)
+                        if(nearbyColliders[i].transform.parent == null)
                         { 
 
 
-                            Target = aircraftColliders[i].gameObject;
+                            Target = nearbyColliders[i].gameObject;
 
                             tracking = true;
 
                             nailPurchased++;
                         }
                       
-                        else if (aircraftColliders[i].transform.parent.gameObject != gameObject) 
+                        else if (nearbyColliders[i].transform.parent.gameObject != gameObject) 
                         {
 
 
-                            Target = aircraftColliders[i].gameObject;
+                            Target = nearbyColliders[i].gameObject;
 
                             tracking = true;
 
@@ -172,11 +172,11 @@ public class AiControl : MonoBehaviour
                     {
 
 
-                        if (aircraftColliders[i].transform.parent == null)
+                        if (nearbyColliders[i].transform.parent == null)
                         {
 
 
-                            Target = aircraftColliders[i].gameObject;
+                            Target = nearbyColliders[i].gameObject;
 
                             tracking = true;
 
