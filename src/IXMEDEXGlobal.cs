@@ -416,10 +416,10 @@ public class IXMEDEXGlobal : MonoBehaviour {
 
         // Compare by saved tail count
        
-        int a1 = a.transform.GetChild(0).transform.GetChild(0).GetComponent<HeadBehaviour>().MyTailSaved;
-        int b2 = b.transform.GetChild(0).transform.GetChild(0).GetComponent<HeadBehaviour>().MyTailSaved;
+        int aSaved = a.transform.GetChild(0).transform.GetChild(0).GetComponent<HeadBehaviour>().MyTailSaved;
+        int bSaved = b.transform.GetChild(0).transform.GetChild(0).GetComponent<HeadBehaviour>().MyTailSaved;
 
-        return a1.CompareTo(b2);
+        return aSaved.CompareTo(bSaved);
     }
 
     public void RankRefreshT()
@@ -461,9 +461,9 @@ public class IXMEDEXGlobal : MonoBehaviour {
         }
 
         // Compare by saved tail count
-        int a1 = a.transform.GetChild(0).transform.GetChild(0).GetComponent<HeadBehaviour>().MyTailSaved;
-        int b2 = b.transform.GetChild(0).transform.GetChild(0).GetComponent<HeadBehaviour>().MyTailSaved;
-        return a1.CompareTo(b2);
+        int aSaved = a.transform.GetChild(0).transform.GetChild(0).GetComponent<HeadBehaviour>().MyTailSaved;
+        int bSaved = b.transform.GetChild(0).transform.GetChild(0).GetComponent<HeadBehaviour>().MyTailSaved;
+        return aSaved.CompareTo(bSaved);
     }
 
     public void RankRefresh()

@@ -83,7 +83,7 @@ public class PlayerController : MonoBehaviour {
 
     public void Move()
     {
-        float tempspeed = speed;
+        float curSpeed = speed;
         // Walks from head to tail, so each segment chases a predecessor that has already moved
         // this step; every segment's y is pinned to BodyParts[0].
         for (int i = 1; i < BodyParts.Count; i++)
@@ -97,7 +97,7 @@ public class PlayerController : MonoBehaviour {
 			
 			// The fraction grows with the gap: with deltaTime 0.02, dis 0.5, minDistance 0.25 and
 			// speed 5, t = 0.02 × 2 × 5 = 0.2. Capping it at 0.5 limits each step to half the gap.
-			float t = Time.deltaTime * dis / minDistance * tempspeed;
+			float t = Time.deltaTime * dis / minDistance * curSpeed;
 			
 			if(t > 0.5f)
 				t = 0.5f;

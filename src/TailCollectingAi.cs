@@ -58,19 +58,19 @@ public class TailCollectingAi : MonoBehaviour
                 StartCoroutine("CloseAndOpen");
 
                 GameObject go = Instantiate(Camera.main.GetComponent<IXMEDEXGlobal>().Space[random], transform.position, Quaternion.Euler(90, 0, 0));
-                foreach(GameObject go1 in GameObject.FindGameObjectsWithTag("Ai"))
+                foreach(GameObject teamPart in GameObject.FindGameObjectsWithTag("Ai"))
                 {
-                    if (go1.gameObject.name.Contains("Enemy"))
+                    if (teamPart.gameObject.name.Contains("Enemy"))
                     {
-                        go1.gameObject.transform.GetChild(0).GetComponent<TailCollectingAi>().enemy = 0;
-                        go1.gameObject.GetComponent<AiControl>().TeamBase = go;
-                        go1.gameObject.transform.GetChild(0).GetComponent<TailCollectingAi>().MyEyeOpened = MyEyeOpened;
-                        go1.gameObject.transform.GetChild(0).GetComponent<TailCollectingAi>().MyEyeHappy = MyEyeHappy;
-                        go1.gameObject.transform.GetChild(0).GetComponent<TailCollectingAi>().MyEyeClosed = MyEyeClosed;
-                        go1.gameObject.transform.GetChild(0).GetComponent<TailCollectingAi>().MyTail = MyTail;
-                        go1.gameObject.transform.GetChild(0).GetComponent<TailCollectingAi>().MyHeadSpriteRendreer = go1.gameObject.transform.GetChild(0).transform.GetChild(0).GetComponent<SpriteRenderer>();
-                        go1.gameObject.transform.GetChild(0).GetComponent<TailCollectingAi>().MyHeadSpriteRendreer.sprite = MyEyeOpened;
-                        go1.gameObject.transform.GetChild(0).GetComponent<TailCollectingAi>().triggercloseandopen();
+                        teamPart.gameObject.transform.GetChild(0).GetComponent<TailCollectingAi>().enemy = 0;
+                        teamPart.gameObject.GetComponent<AiControl>().TeamBase = go;
+                        teamPart.gameObject.transform.GetChild(0).GetComponent<TailCollectingAi>().MyEyeOpened = MyEyeOpened;
+                        teamPart.gameObject.transform.GetChild(0).GetComponent<TailCollectingAi>().MyEyeHappy = MyEyeHappy;
+                        teamPart.gameObject.transform.GetChild(0).GetComponent<TailCollectingAi>().MyEyeClosed = MyEyeClosed;
+                        teamPart.gameObject.transform.GetChild(0).GetComponent<TailCollectingAi>().MyTail = MyTail;
+                        teamPart.gameObject.transform.GetChild(0).GetComponent<TailCollectingAi>().MyHeadSpriteRendreer = teamPart.gameObject.transform.GetChild(0).transform.GetChild(0).GetComponent<SpriteRenderer>();
+                        teamPart.gameObject.transform.GetChild(0).GetComponent<TailCollectingAi>().MyHeadSpriteRendreer.sprite = MyEyeOpened;
+                        teamPart.gameObject.transform.GetChild(0).GetComponent<TailCollectingAi>().triggercloseandopen();
                     }
                 }
                 go.GetComponent<SpaceType>().type = 0;
