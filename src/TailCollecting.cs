@@ -16,7 +16,7 @@ public class TailCollecting : MonoBehaviour {
 
     float velocityx;
     float lastPos;
-    bool doneRight;
+    bool facingLeft;
 
     SpriteRenderer MyHeadSpriteRendreer;
 
@@ -336,14 +336,14 @@ public class TailCollecting : MonoBehaviour {
     {
         velocityx = transform.position.x - lastPos;
         lastPos = transform.position.x;
-        if (velocityx > 0 && doneRight)
+        if (velocityx > 0 && facingLeft)
         {
-            doneRight = false;
+            facingLeft = false;
             transform.parent.gameObject.transform.GetChild(0).transform.GetChild(0).transform.localScale = new Vector3(Mathf.Abs(transform.parent.gameObject.transform.GetChild(0).transform.GetChild(0).transform.localScale.x), transform.parent.gameObject.transform.GetChild(0).transform.GetChild(0).transform.localScale.y, transform.parent.gameObject.transform.GetChild(0).transform.GetChild(0).transform.localScale.z);
         }
-        else if (velocityx < 0 && !doneRight)
+        else if (velocityx < 0 && !facingLeft)
         {
-            doneRight = true;
+            facingLeft = true;
             transform.parent.gameObject.transform.GetChild(0).transform.GetChild(0).transform.localScale = new Vector3(-Mathf.Abs(transform.parent.gameObject.transform.GetChild(0).transform.GetChild(0).transform.localScale.x), transform.parent.gameObject.transform.GetChild(0).transform.GetChild(0).transform.localScale.y, transform.parent.gameObject.transform.GetChild(0).transform.GetChild(0).transform.localScale.z);
         }
     }

@@ -14,7 +14,7 @@ public class TailCollectingAi : MonoBehaviour
 
     float velocityx;
     float lastPos;
-    bool doneRight;
+    bool facingLeft;
 
     public SpriteRenderer MyHeadSpriteRendreer;
 
@@ -387,15 +387,15 @@ public class TailCollectingAi : MonoBehaviour
         velocityx = transform.position.x - lastPos;
         lastPos = transform.position.x;
 
-        if (velocityx > 0f && doneRight)
+        if (velocityx > 0f && facingLeft)
         {
-            doneRight = false;
+            facingLeft = false;
             transform.parent.gameObject.transform.GetChild(0).transform.GetChild(0).transform.localScale = new Vector3(Mathf.Abs(transform.parent.gameObject.transform.GetChild(0).transform.GetChild(0).transform.localScale.x), transform.parent.gameObject.transform.GetChild(0).transform.GetChild(0).transform.localScale.y, transform.parent.gameObject.transform.GetChild(0).transform.GetChild(0).transform.localScale.z);
 
         }
-        else if (velocityx < 0f && !doneRight)
+        else if (velocityx < 0f && !facingLeft)
         {
-            doneRight = true;
+            facingLeft = true;
             transform.parent.gameObject.transform.GetChild(0).transform.GetChild(0).transform.localScale = new Vector3(-Mathf.Abs(transform.parent.gameObject.transform.GetChild(0).transform.GetChild(0).transform.localScale.x), transform.parent.gameObject.transform.GetChild(0).transform.GetChild(0).transform.localScale.y, transform.parent.gameObject.transform.GetChild(0).transform.GetChild(0).transform.localScale.z);
         }
     }
