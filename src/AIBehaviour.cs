@@ -122,7 +122,7 @@ public class AIBehaviour : MonoBehaviour
     public void createnewball()
     {
         // Spawned as a child, so the new ball moves and scales with this bot.
-        GameObject TheNewBall = Instantiate(newball,transform);
+        Instantiate(newball,transform);
     }
 
     public void Wander()

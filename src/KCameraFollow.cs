@@ -53,8 +53,7 @@ public class KCameraFollow : MonoBehaviour
 
         // Height is Yoffset itself, not relative to the target's height.
         Vector3 TheNewPosition = new Vector3(FollowedObject.position.x + Xoffset, Yoffset, FollowedObject.position.z + Zoffset);
-        Vector3 newpos = Vector3.Lerp(transform.position, TheNewPosition, 0.05f);
-        transform.position = newpos;
+        transform.position = Vector3.Lerp(transform.position, TheNewPosition, 0.05f);
         // Z eases only while Y still differs from its target.
         if (Yoffset != newyoffset)
         {

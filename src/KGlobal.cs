@@ -45,8 +45,7 @@ public class KGlobal : MonoBehaviour
     IEnumerator waitfo()
     {
         yield return new WaitForSecondsRealtime(0.5f);
-        var Target = GameObject.FindGameObjectsWithTag("Target");
-        foreach(var target in Target)
+        foreach(var target in GameObject.FindGameObjectsWithTag("Target"))
         {
             NumberOfPlayer++;
         }

@@ -91,7 +91,7 @@ public class OurPlayerMovement : MonoBehaviour
     {
         // The copy is parented to this player; SnowBallBehaviour.Awake renames it Sphere, which is
         // how Update finds it.
-        GameObject ball = Instantiate(newball, transform);
+        Instantiate(newball, transform);
     }
     //当载入游戏时要判断玩家是否已经回到撕碎区域，有些情况玩家被击出去后，游戏开始时玩家还在撕碎区域外
     private void OnCollisionEnter(Collision col)
@@ -138,7 +138,7 @@ public class OurPlayerMovement : MonoBehaviour
                 SnowBallChild.GetComponent<SnowBallBehaviour>().ShotAngle = transform.forward;
 
                 SnowBallChild.GetComponent<Rigidbody>().AddForce(transform.forward * 800f);
-                GameObject ball = Instantiate(newball, transform);
+                Instantiate(newball, transform);
 
             }
         }
