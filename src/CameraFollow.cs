@@ -19,8 +19,7 @@ public class CameraFollow : MonoBehaviour
     void FixedUpdate()
     {
         Vector3 FollowedObjectPos = new Vector3(FollowedObject.position.x + Xoffset, FollowedObject.position.y + Yoffset ,-10);
-        Vector3 StartPoint = Vector3.Lerp(transform.position,FollowedObjectPos, FollowSmoothness);
-        transform.position = StartPoint;
+        transform.position = Vector3.Lerp(transform.position,FollowedObjectPos, FollowSmoothness);
         if (Camera.main.orthographicSize != CameraSize)
         {
             Camera.main.orthographicSize = Mathf.Lerp(Camera.main.orthographicSize, CameraSize, Time.fixedDeltaTime * 10);
