@@ -8,7 +8,7 @@ using UnityEngine.SceneManagement;
 
 public class AdmobInitialisation : MonoBehaviour {
 
-	AudioSource jk;
+	AudioSource audioSource;
 	// Use this for initialization
 	void Start () 
 	{

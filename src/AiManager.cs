@@ -10,11 +10,11 @@ public class AiManager : MonoBehaviour {
 
     public GameObject aiprefab;
 
-    private int num;
+    private int aiCountPerPoint;
 
     private void Start()
     {
-        num = PlayerPrefs.GetInt("NumberTime");
+        aiCountPerPoint = PlayerPrefs.GetInt("NumberTime");
         Init();
     }
 
@@ -22,7 +22,7 @@ public class AiManager : MonoBehaviour {
     {
         foreach(var item in playAiGroup)
         {
-            for (int i = 0; i < num; i++) {
+            for (int i = 0; i < aiCountPerPoint; i++) {
                 GameObject g = Instantiate(aiprefab);
                 g.transform.position = item.transform.position;
             }

@@ -41,8 +41,8 @@ public class LCameraFollow : MonoBehaviour {
 
 	void FixedUpdate () {
 
-        Vector3 desiredPosition2 = new Vector3(FollowedObject.position.x+Xoffset, Yoffset, FollowedObject.position.z+Zoffset);
-		Vector3 tPos = Vector3.Lerp(transform.position, desiredPosition2, 0.05f);
+        Vector3 desiredPosition = new Vector3(FollowedObject.position.x+Xoffset, Yoffset, FollowedObject.position.z+Zoffset);
+		Vector3 tPos = Vector3.Lerp(transform.position, desiredPosition, 0.05f);
 		transform.position = tPos;
         if (Yoffset!=newyoffset)
         {
