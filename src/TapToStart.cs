@@ -14,8 +14,7 @@ public class TapToStart : MonoBehaviour {
     public AiManager aimanager;
     void Start()
     {
-        string name = PlayerPrefs.GetString("FSName", "小天才");
-        inputname.text = name;
+        inputname.text = PlayerPrefs.GetString("FSName", "小天才");
     }
     public void StartGame()
     {
