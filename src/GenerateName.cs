@@ -10,11 +10,11 @@ public class GenerateName : MonoBehaviour
 
 	private string TheNameTodisplay;
 
-	private Text name;
+	private Text txt;
 
 	private void Start()
 	{
-		name = GetComponent<Text>();
+		txt = GetComponent<Text>();
 		TextAsset val = Resources.Load<TextAsset>("OurListOfNames");
 		string[] array = val.text.Split('\n');
 		TheNameTodisplay = array[Random.Range(0, array.Length)];
@@ -24,11 +24,11 @@ public class GenerateName : MonoBehaviour
 	{
 		if (GetComponent<PDTrackGameObject>().TrackObject != null)
 		{
-			name.text = TheNameTodisplay;
+			txt.text = TheNameTodisplay;
 		}
 		else
 		{
-			name.text = string.Empty;
+			txt.text = string.Empty;
 		}
 	}
 }

@@ -3,15 +3,15 @@ using UnityEngine.UI;
 
 public class OurPlayerName : MonoBehaviour
 {
-    private Text name;
+    private Text txt;
 
     private void Start()
     {
-        name = GetComponent<Text>();
+        txt = GetComponent<Text>();
     }
 
     private void Update()
     {
-        name.text = PlayerPrefs.GetString("PDName", "外星狗");
+        txt.text = PlayerPrefs.GetString("PDName", "外星狗");
     }
 }
