@@ -9,32 +9,32 @@ public class DynamicBonePlaneCollider : DynamicBoneColliderBase
 
 	public override void Collide(ref Vector3 particlePosition, float particleRadius)
 	{
-		Vector3 vector = Vector3.up;
+		Vector3 normal = Vector3.up;
 		switch (m_Direction)
 		{
 		case Direction.X:
-			vector = base.transform.right;
+			normal = base.transform.right;
 			break;
 		case Direction.Y:
-			vector = base.transform.up;
+			normal = base.transform.up;
 			break;
 		case Direction.Z:
-			vector = base.transform.forward;
+			normal = base.transform.forward;
 			break;
 		}
 		Vector3 point = base.transform.TransformPoint(m_Center);
-		Plane plane = new Plane(vector, point);
+		Plane plane = new Plane(normal, point);
 		float distanceToPoint = plane.GetDistanceToPoint(particlePosition);
 		if (m_Bound == Bound.Outside)
 		{
 			if (distanceToPoint < 0f)
 			{
-				particlePosition -= vector * distanceToPoint;
+				particlePosition -= normal * distanceToPoint;
 			}
 		}
 		else if (distanceToPoint > 0f)
 		{
-			particlePosition -= vector * distanceToPoint;
+			particlePosition -= normal * distanceToPoint;
 		}
 	}
 
@@ -52,20 +52,20 @@ public class DynamicBonePlaneCollider : DynamicBoneColliderBase
 		{
 			Gizmos.color = Color.magenta;
 		}
-		Vector3 vector = Vector3.up;
+		Vector3 normal = Vector3.up;
 		switch (m_Direction)
 		{
 		case Direction.X:
-			vector = base.transform.right;
+			normal = base.transform.right;
 			break;
 		case Direction.Y:
-			vector = base.transform.up;
+			normal = base.transform.up;
 			break;
 		case Direction.Z:
-			vector = base.transform.forward;
+			normal = base.transform.forward;
 			break;
 		}
-		Vector3 vector2 = base.transform.TransformPoint(m_Center);
-		Gizmos.DrawLine(vector2, vector2 + vector);
+		Vector3 point = base.transform.TransformPoint(m_Center);
+		Gizmos.DrawLine(point, point + normal);
 	}
 }

@@ -15,10 +15,10 @@ public class FollowOurPlayer : MonoBehaviour
 	private IEnumerator af()
 	{
 		yield return new WaitForSecondsRealtime(0.8f);
-		GameObject[] gameObject = GameObject.FindGameObjectsWithTag("Player");
-		foreach (GameObject val in gameObject)
+		GameObject[] players = GameObject.FindGameObjectsWithTag("Player");
+		foreach (GameObject player in players)
 		{
-			ourplayr = val.gameObject.transform;
+			ourplayr = player.gameObject.transform;
 			follow = true;
 		}
 	}

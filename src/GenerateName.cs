@@ -16,8 +16,8 @@ public class GenerateName : MonoBehaviour
 	{
 		txt = GetComponent<Text>();
 		TextAsset val = Resources.Load<TextAsset>("OurListOfNames");
-		string[] array = val.text.Split('\n');
-		TheNameTodisplay = array[Random.Range(0, array.Length)];
+		string[] listedNames = val.text.Split('\n');
+		TheNameTodisplay = listedNames[Random.Range(0, listedNames.Length)];
 	}
 
 	private void Update()
