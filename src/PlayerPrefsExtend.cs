@@ -57,12 +57,12 @@ public static class PlayerPrefsExtend
         {
             string str = PlayerPrefs.GetString(key);
             string[] ss = str.Split('|');
-            bool[] bs = new bool[ss.Length];
+            bool[] values = new bool[ss.Length];
             for (int i = 0; i < ss.Length; i++)
             {
-                bs[i] = Convert.ToBoolean(ss[i]);
+                values[i] = Convert.ToBoolean(ss[i]);
             }
-            return bs;
+            return values;
         }
         else
         {
@@ -78,12 +78,12 @@ public static class PlayerPrefsExtend
         }
         else
         {
-            bool[] bs = new bool[defaultSize];
+            bool[] values = new bool[defaultSize];
             for (int i = 0; i < defaultSize; i++)
             {
-                bs[i] = defaultValue;
+                values[i] = defaultValue;
             }
-            return bs;
+            return values;
         }
     }
     #endregion
@@ -121,12 +121,12 @@ public static class PlayerPrefsExtend
         {
             string str = PlayerPrefs.GetString(key);
             string[] ss = str.Split('|');
-            int[] bs = new int[ss.Length];
+            int[] values = new int[ss.Length];
             for (int i = 0; i < ss.Length; i++)
             {
-                bs[i] = Convert.ToInt32(ss[i]);
+                values[i] = Convert.ToInt32(ss[i]);
             }
-            return bs;
+            return values;
         }
         else
         {
@@ -142,12 +142,12 @@ public static class PlayerPrefsExtend
         }
         else
         {
-            int[] bs = new int[defaultSize];
+            int[] values = new int[defaultSize];
             for (int i = 0; i < defaultSize; i++)
             {
-                bs[i] = defaultValue;
+                values[i] = defaultValue;
             }
-            return bs;
+            return values;
         }
     }
     #endregion
@@ -185,12 +185,12 @@ public static class PlayerPrefsExtend
         {
             string str = PlayerPrefs.GetString(key);
             string[] ss = str.Split('|');
-            float[] bs = new float[ss.Length];
+            float[] values = new float[ss.Length];
             for (int i = 0; i < ss.Length; i++)
             {
-                bs[i] = Convert.ToSingle(ss[i]);
+                values[i] = Convert.ToSingle(ss[i]);
             }
-            return bs;
+            return values;
         }
         else
         {
@@ -206,12 +206,12 @@ public static class PlayerPrefsExtend
         }
         else
         {
-            float[] bs = new float[defaultSize];
+            float[] values = new float[defaultSize];
             for (int i = 0; i < defaultSize; i++)
             {
-                bs[i] = defaultValue;
+                values[i] = defaultValue;
             }
-            return bs;
+            return values;
         }
     }
     #endregion
@@ -284,12 +284,12 @@ public static class PlayerPrefsExtend
         }
         else
         {
-            string[] bs = new string[defaultSize];
+            string[] values = new string[defaultSize];
             for (int i = 0; i < defaultSize; i++)
             {
-                bs[i] = defaultValue;
+                values[i] = defaultValue;
             }
-            return bs;
+            return values;
         }
     }
 

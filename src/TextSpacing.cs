@@ -24,13 +24,13 @@ public class TextSpacing : BaseMeshEffect
 
         vh.GetUIVertexStream(vertexList);
 
-        int currentVertCount = vh.currentIndexCount;
+        int indexCount = vh.currentIndexCount;
         UIVertex vertex;
 
         // The stream holds six vertices per glyph quad but the mesh holds four. Stream slots 0–2
         // map to quad vertices 0–2 and slot 4 maps to vertex 3. Example: i=13 is glyph 2, slot 1,
         // written to vertex 9 shifted by 2×_textSpacing.
-        for (int i = 6; i < currentVertCount; i++)
+        for (int i = 6; i < indexCount; i++)
         {
             vertex = vertexList[i];
             vertex.position += new Vector3(_textSpacing * (i / 6), 0, 0);
