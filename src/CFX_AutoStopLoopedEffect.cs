@@ -9,16 +9,16 @@ using UnityEngine;
 public class CFX_AutoStopLoopedEffect : MonoBehaviour {
 
 	public float effectDuration = 2.5f;
-	private float d;
+	private float timeLeft;
 
 	void OnEnable() {
-		d = effectDuration;
+		timeLeft = effectDuration;
 	}
 
 	void Update() {
-		if (d > 0) {
-			d -= Time.deltaTime;
-			if (d <= 0) {
+		if (timeLeft > 0) {
+			timeLeft -= Time.deltaTime;
+			if (timeLeft <= 0) {
 				GetComponent<ParticleSystem>().Stop(true);
 				CFX_Demo_Translate demoTrans = gameObject.GetComponent<CFX_Demo_Translate>();
 				if (demoTrans != null) {
