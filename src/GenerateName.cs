@@ -15,8 +15,7 @@ public class GenerateName : MonoBehaviour
 	private void Start()
 	{
 		txt = GetComponent<Text>();
-		TextAsset val = Resources.Load<TextAsset>("OurListOfNames");
-		string[] listedNames = val.text.Split('\n');
+		string[] listedNames = Resources.Load<TextAsset>("OurListOfNames").text.Split('\n');
 		TheNameTodisplay = listedNames[Random.Range(0, listedNames.Length)];
 	}
 

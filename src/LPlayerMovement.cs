@@ -64,8 +64,7 @@ public class LPlayerMovement : MonoBehaviour
                     Vector3 lookTarget = transform.position;
                     // The drag direction is offset by the same lastAngle, so the heading turns
                     // relative to the heading held at press time.
-                    Vector3 dif = (currentMp - startPos).normalized *20;
-                    lookTarget += dif;
+                    lookTarget += (currentMp - startPos).normalized *20;
                     if (lastMP != currentMp)
                     { 
                         transform.LookAt(lookTarget);

@@ -106,8 +106,7 @@ public class WCameraFollow : MonoBehaviour
         // Y is the absolute Yoffset, not relative to the followed object. Each fixed step closes
         // 5% of the gap.
         Vector3 ExpectedPosition = new Vector3(FollowedObject.position.x + Xoffset, Yoffset, FollowedObject.position.z + Zoffset);
-        Vector3 NewPos = Vector3.Lerp(this.gameObject.transform.position, ExpectedPosition, 0.05f);
-        transform.position = NewPos;
+        transform.position = Vector3.Lerp(this.gameObject.transform.position, ExpectedPosition, 0.05f);
         if (Yoffset != newyoffset)
         {
             // With a 0.02s fixed step, each step closes 20% of the gap. Z only eases while Y still
