@@ -6,15 +6,15 @@ using UnityEngine.UI;
 
 public class FSOurPlayerName : MonoBehaviour {
 
-	Text name;
+	Text txt;
 
 	// Use this for initialization
 	void Start () {
-		name = GetComponent <Text> ();
+		txt = GetComponent <Text> ();
 	}
 	
 	// Update is called once per frame
 	void Update () {
-		name.text = PlayerPrefs.GetString ("FSName", "a");
+		txt.text = PlayerPrefs.GetString ("FSName", "a");
 	}
 }

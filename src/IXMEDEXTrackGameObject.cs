@@ -13,7 +13,7 @@ public class IXMEDEXTrackGameObject : MonoBehaviour
 	public Vector3 Offset;
 	
 	private string TheNameTodisplay;
-	private Text name;
+	private Text txt;
 
 	public List < string > names;
 
@@ -21,7 +21,7 @@ public class IXMEDEXTrackGameObject : MonoBehaviour
 
 	void Start()
 	{
-		name = GetComponent<Text>();
+		txt = GetComponent<Text>();
 		// Load a TextAsset from a Resources folder
         TextAsset mytxtData = Resources.Load<TextAsset>("OurListOfNames");
 		// Integer Random.Range excludes its maximum, so any line index is valid, including an

@@ -12,13 +12,13 @@ public class KGenerateNameForTopBoth : MonoBehaviour
     public List<string> names;
     public string[] lines;
     string TheNameTodisplay;
-    Text name;
+    Text txt;
     
     // Start is called before the first frame update
     void Start()
     {
        
-        name = GetComponent<Text>();
+        txt = GetComponent<Text>();
         TextAsset theList = Resources.Load<TextAsset>("OurListOfNames");
         // Splits on '\n' only, so a file with CRLF endings leaves a trailing '\r' on each name.
         lines = theList.text.Split("\n"[0]);
@@ -32,11 +32,11 @@ public class KGenerateNameForTopBoth : MonoBehaviour
         
         if (GetComponent<KTrackGameObject>().TrackObject!=null)
         {
-            name.text = TheNameTodisplay;
+            txt.text = TheNameTodisplay;
         }
         else
         {
-            name.text = string.Empty ;
+            txt.text = string.Empty ;
         }
        
     }

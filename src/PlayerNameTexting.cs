@@ -6,16 +6,16 @@ using UnityEngine.UI;
 
 public class PlayerNameTexting : MonoBehaviour
 {
-    Text name;
+    Text txt;
 
     void Start()
     {
-        name = GetComponent<Text>();
+        txt = GetComponent<Text>();
     }
 
     // Update is called once per frame
     void Update()
     {
-        name.text = PlayerPrefs.GetString("SixName", "帅帅的我");
+        txt.text = PlayerPrefs.GetString("SixName", "帅帅的我");
     }
 }

@@ -15,13 +15,13 @@ public class TrackGameObject : MonoBehaviour
 
     public Vector3 Offset;
 
-    Text name;
+    Text txt;
 
     // Use this for initialization
     void Start()
     {
 
-        name = GetComponent<Text>();
+        txt = GetComponent<Text>();
 
         var ourList = Resources.Load<TextAsset>("OurListOfNames");
         string[] lines = ourList.text.Split("\n"[0]);
