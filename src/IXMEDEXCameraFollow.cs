@@ -30,7 +30,6 @@ public class IXMEDEXCameraFollow : MonoBehaviour {
 		// Y is the absolute Yoffset, not relative to the target; a Smoothness of 0.1 closes a
 		// tenth of the remaining gap each step.
 		Vector3 targetPosition = new Vector3(FollowedObject.position.x + Xoffset, Yoffset, FollowedObject.position.z + Zoffset);
-		Vector3 smoothedPosition = Vector3.Lerp(transform.position, targetPosition, Smoothness);
-        transform.position = smoothedPosition;
+		transform.position = Vector3.Lerp(transform.position, targetPosition, Smoothness);
 	}
 }

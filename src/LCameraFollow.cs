@@ -42,8 +42,7 @@ public class LCameraFollow : MonoBehaviour {
 	void FixedUpdate () {
 
         Vector3 desiredPosition = new Vector3(FollowedObject.position.x+Xoffset, Yoffset, FollowedObject.position.z+Zoffset);
-		Vector3 tPos = Vector3.Lerp(transform.position, desiredPosition, 0.05f);
-		transform.position = tPos;
+		transform.position = Vector3.Lerp(transform.position, desiredPosition, 0.05f);
         if (Yoffset!=newyoffset)
         {
             Yoffset = Mathf.Lerp(Yoffset, newyoffset, Time.fixedDeltaTime * 10);

@@ -24,8 +24,7 @@ public class MNCameraFollow : MonoBehaviour {
 		Vector3 targetPointOrigin = new Vector3(FollowedObject.position.x + Xoffset , 16.42F, FollowedObject.position.z+Zoffset);
 		// FollowSmoothness is the fraction of the gap closed per step, so a value of 0.1 leaves
 		// 90% of the gap after one step.
-		Vector3 targetPoint = Vector3.Lerp(transform.position, targetPointOrigin, FollowSmoothness);
-		transform.position = targetPoint;
+		transform.position = Vector3.Lerp(transform.position, targetPointOrigin, FollowSmoothness);
 		if (Camera.main.orthographicSize != CameraSize) {
 			Camera.main.orthographicSize = Mathf.Lerp (Camera.main.orthographicSize, CameraSize, Time.fixedDeltaTime * 10);
 		}
