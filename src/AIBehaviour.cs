@@ -143,14 +143,14 @@ public class AIBehaviour : MonoBehaviour
 
     /// <summary>
     /// Takes a random point inside a sphere of wanderRadius around the bot and snaps it to the
-    /// nearest NavMesh spot within the same radius, on any area (-1). It keeps the bot's own
+    /// nearest NavMesh spot within the same radius, on any area (NavMesh.AllAreas). It keeps the bot's own
     /// height.
     /// </summary>
     public Vector3 RandomWanderPoint()
     {
         Vector3 randomPoint = (Random.insideUnitSphere * wanderRadius)+transform.position;
         NavMeshHit navHit;
-        NavMesh.SamplePosition(randomPoint, out navHit, wanderRadius, -1);
+        NavMesh.SamplePosition(randomPoint, out navHit, wanderRadius, NavMesh.AllAreas);
         
         return new Vector3(navHit.position.x, transform.position.y, navHit.position.z);
     }

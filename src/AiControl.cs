@@ -324,7 +324,7 @@ public class AiControl : MonoBehaviour
 
         NavMeshHit navHit;
 
-        NavMesh.SamplePosition(randomPoint, out navHit, wanderRadius, -1);
+        NavMesh.SamplePosition(randomPoint, out navHit, wanderRadius, NavMesh.AllAreas);
 
         return new Vector3(navHit.position.x, transform.position.y, navHit.position.z);
     }

@@ -257,7 +257,7 @@ public class EnemyBehaviour : MonoBehaviour
 	public Vector3 RandomWanderPoint()
 	{
 		Vector3 origin = Random.insideUnitSphere * wanderRadius + base.transform.position;
-		NavMesh.SamplePosition(origin, out var hit, wanderRadius, -1);
+		NavMesh.SamplePosition(origin, out var hit, wanderRadius, NavMesh.AllAreas);
 		return new Vector3(hit.position.x, base.transform.position.y, hit.position.z);
 	}
 }

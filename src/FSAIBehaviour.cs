@@ -74,7 +74,7 @@ public class FSAiBehaviour : MonoBehaviour {
 	public Vector3 RandomWanderPoint() {
 		Vector3 randomPoint = (Random.insideUnitSphere * wanderRadius) + transform.position;
 		UnityEngine.AI.NavMeshHit navHit;
-		UnityEngine.AI.NavMesh.SamplePosition(randomPoint, out navHit, wanderRadius, -1);
+		UnityEngine.AI.NavMesh.SamplePosition(randomPoint, out navHit, wanderRadius, UnityEngine.AI.NavMesh.AllAreas);
 		return new Vector3(navHit.position.x, transform.position.y, navHit.position.z);
 	}
 }

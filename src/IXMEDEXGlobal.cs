@@ -230,7 +230,7 @@ public class IXMEDEXGlobal : MonoBehaviour {
     {
         Vector3 randomDirection = UnityEngine.Random.insideUnitSphere * rad;
         NavMeshHit hit;
-        NavMesh.SamplePosition(randomDirection, out hit, rad, -1);
+        NavMesh.SamplePosition(randomDirection, out hit, rad, NavMesh.AllAreas);
         return hit.position;
     }
 

@@ -80,7 +80,7 @@ public class MNAiControl : MonoBehaviour
         NavMeshHit navHit;
         // Snaps the random point to the nearest NavMesh position within wanderRadius on any area,
         // and the agent keeps its own height.
-        NavMesh.SamplePosition(randomPoint, out navHit, wanderRadius, -1);
+        NavMesh.SamplePosition(randomPoint, out navHit, wanderRadius, NavMesh.AllAreas);
         return new Vector3(navHit.position.x, transform.position.y, navHit.position.z);
     }
 

@@ -321,6 +321,8 @@ namespace UnityEngine.AI
 
     public static class NavMesh
     {
+        public const int AllAreas = -1;
+
         /// <summary>The whole world is walkable: the point asked is the point found.</summary>
         public static bool SamplePosition(Vector3 sourcePosition, out NavMeshHit hit, float maxDistance, int areaMask)
         {
