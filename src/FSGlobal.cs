@@ -23,7 +23,7 @@ public class FSGlobal : MonoBehaviour
     /// Sorts in ascending order of NextSlot and ranks destroyed entries lowest, so nulls gather at
     /// the front and the top collector lands last.
     /// </summary>
-    int killedcomparaison(GameObject a, GameObject b)
+    int rankcomparison(GameObject a, GameObject b)
     {
         if (a == null)
         {
@@ -55,7 +55,7 @@ public class FSGlobal : MonoBehaviour
         }
         else
         {
-            Array.Sort(OurPlayers, killedcomparaison);
+            Array.Sort(OurPlayers, rankcomparison);
             count = 0;
         }
     }

@@ -400,7 +400,7 @@ public class IXMEDEXGlobal : MonoBehaviour {
         }
     }
 
-    int killedcomparaison(GameObject a, GameObject b)
+    int rankcomparison(GameObject a, GameObject b)
     {
         // If both are NULL, return 0
         if (a == null)
@@ -446,7 +446,7 @@ public class IXMEDEXGlobal : MonoBehaviour {
         Score.text = "当前分数 : " + CurrentScore;
         PlayerPrefs.SetInt("MyLastScore", CurrentScore);
     }
-    int killedcomparaisonT(GameObject a, GameObject b)
+    int rankcomparisonT(GameObject a, GameObject b)
     {
         // If both are NULL, return 0
         if (a == null)
@@ -471,7 +471,7 @@ public class IXMEDEXGlobal : MonoBehaviour {
        
 
 
-        Array.Sort(OurPlayers,killedcomparaisonT);
+        Array.Sort(OurPlayers,rankcomparisonT);
 
         
 

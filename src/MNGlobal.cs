@@ -167,7 +167,7 @@ public class MNGlobal : MonoBehaviour {
     /// Orders players by toy count, which is the child count of each player's first child, with
     /// nulls first. The ascending order puts the player with the most toys last.
     /// </summary>
-    int killedcomparaison(GameObject a,GameObject b) {
+    int rankcomparison(GameObject a,GameObject b) {
         if (a == null)
             return b == null ? 0 : -1;
         if (b == null)
@@ -180,7 +180,7 @@ public class MNGlobal : MonoBehaviour {
     public void RankRefresh() {
         // For example, toy counts 3,7,1,5,2,9 sort to 1,2,3,5,7,9. The first line then takes the
         // name from the 9-toy player's second child's NamePosition, followed by (9).
-        System.Array.Sort(OurPlayers, killedcomparaison);
+        System.Array.Sort(OurPlayers, rankcomparison);
 
         first.GetComponent<Text>().text = "1 - "+ OurPlayers[OurPlayers.Length-1].transform.GetChild(1).GetComponent<NamePosition>().name+" ("+ OurPlayers[OurPlayers.Length-1].transform.GetChild(0).childCount+")";
         second.GetComponent<Text>().text = "2 - " + OurPlayers[OurPlayers.Length-2].transform.GetChild(1).GetComponent<NamePosition>().name + " (" + OurPlayers[OurPlayers.Length - 2].transform.GetChild(0).childCount + ")";
