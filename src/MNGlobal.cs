@@ -172,9 +172,9 @@ public class MNGlobal : MonoBehaviour {
             return b == null ? 0 : -1;
         if (b == null)
             return 1;
-        int length1 = a.transform.GetChild(0).transform.childCount;
-        int length2 = b.transform.GetChild(0).transform.childCount;
-        return length1.CompareTo(length2);
+        int aToys = a.transform.GetChild(0).transform.childCount;
+        int bToys = b.transform.GetChild(0).transform.childCount;
+        return aToys.CompareTo(bToys);
     }
 
     public void RankRefresh() {
