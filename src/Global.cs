@@ -489,7 +489,6 @@ public class Global : MonoBehaviour {
     {
         AndroidJavaClass jc2 = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
         AndroidJavaObject jo2 = jc2.GetStatic<AndroidJavaObject>("currentActivity");
-        int i = num;
-        jo2.Call("show_Inter_Video_Ad", new object[] { i });
+        jo2.Call("show_Inter_Video_Ad", new object[] { num });
     }
 }
